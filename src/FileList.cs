@@ -1324,9 +1324,9 @@ namespace CatchFileII
             {
                 // The COM objects are released even when Save throws, and the exception still
                 // propagates.
-                if (shortcut != null)
+                if (shortcut != null && Marshal.IsComObject(shortcut))
                     Marshal.ReleaseComObject(shortcut);
-                if (shell != null)
+                if (shell != null && Marshal.IsComObject(shell))
                     Marshal.ReleaseComObject(shell);
             }
         }

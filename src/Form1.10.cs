@@ -2150,12 +2150,10 @@ namespace CatchFileII
 			// splitContainer1.Panel1
 			// 
 			this.splitContainer1.Panel1.Controls.Add(this.treeView1);
-			this.splitContainer1.Panel1.Controls.Add(this.form2);
 			// 
 			// splitContainer1.Panel2
 			// 
 			this.splitContainer1.Panel2.Controls.Add(this.tabControl1);
-			this.splitContainer1.Panel2.Controls.Add(this.form3);
 			this.splitContainer1.Size = new System.Drawing.Size(this.framewidth - 8, this.frameheight - this.toolStripPanel1.Height - this.statusStrip1.Height);
 			this.splitContainer1.SplitterDistance = this.sashpos;
 			this.splitContainer1.TabIndex = 4;
@@ -2172,6 +2170,7 @@ namespace CatchFileII
 			this.form2.Text = org_lang == 1? "TreeView PropertyGrid" : "ツリー表示画面のプロパティ";
 			this.form2.ShowIcon = false;
 			this.form2.TopLevel = false;
+			this.splitContainer1.Panel1.Controls.Add(this.form2);
 			this.form2.Visible = false;
 			this.form2.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.form2_FormClosing);
 			// 
@@ -2184,6 +2183,7 @@ namespace CatchFileII
 			this.form3.Name = "form3";
 			this.form3.ShowIcon = false;
 			this.form3.TopLevel = false;
+			this.splitContainer1.Panel2.Controls.Add(this.form3);
 			this.form3.Visible = false;
 			this.form3.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.form3_FormClosing);
 			// 
@@ -2368,7 +2368,7 @@ namespace CatchFileII
 			this.tabControl1.Size = new System.Drawing.Size(this.splitContainer1.Panel2.Width, this.splitContainer1.Size.Height);
 			this.tabControl1.ShowToolTips = true;
 			this.tabControl1.TabIndex = 0;
-			if (this.tabmode == 0)
+			if (tabmode == 0)
 				this.tabControl1.DrawMode = System.Windows.Forms.TabDrawMode.Normal;
 			else
 				this.tabControl1.DrawMode = System.Windows.Forms.TabDrawMode.OwnerDrawFixed;
@@ -2588,7 +2588,7 @@ namespace CatchFileII
 			this.dataGridView1.Location = new System.Drawing.Point(0, this.panel1.Bottom);
 			this.dataGridView1.Size = new System.Drawing.Size(this.label2.Width, this.tabPage2.ClientSize.Height - this.panel1.Height);
 			this.dataGridView1.Name = "dataGridView1";
-			this.dataGridView1.ReadOnly = (this.editHex == 0) ? true : false;
+			this.dataGridView1.ReadOnly = (editHex == 0) ? true : false;
 			this.dataGridView1.RowHeadersBorderStyle = System.Windows.Forms.DataGridViewHeaderBorderStyle.None;
 			this.dataGridViewCellStyle1.Alignment = System.Windows.Forms.DataGridViewContentAlignment.MiddleRight;
 			this.dataGridViewCellStyle1.BackColor = System.Drawing.Color.Gainsboro;
@@ -2690,11 +2690,11 @@ namespace CatchFileII
 			this.richTextBox2.ContextMenuStrip = this.contextMenuStrip3;
 			this.richTextBox2.BackColor = System.Drawing.SystemColors.Window;
 			this.richTextBox2.BorderStyle = System.Windows.Forms.BorderStyle.None;
-			this.richTextBox2.Font = this.m_font[2];
+			this.richTextBox2.Font = m_font[2];
 			this.richTextBox2.Location = new System.Drawing.Point(this.dataGridView1.Right + 22, this.panel1.Bottom);
 			this.richTextBox2.Name = "richTextBox2";
 			this.richTextBox2.Size = new System.Drawing.Size(this.label3.Width, this.tabPage2.ClientSize.Height - this.panel1.Height);
-			this.richTextBox2.ReadOnly = (this.editHex == 0) ? true : false;
+			this.richTextBox2.ReadOnly = (editHex == 0) ? true : false;
 			this.richTextBox2.TabIndex = 3;
 			this.richTextBox2.Text = "";
 			this.richTextBox2.WordWrap = false;
@@ -3201,9 +3201,9 @@ namespace CatchFileII
 			this.Size = new System.Drawing.Size(framewidth, frameheight);
 			this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
 			this.MainMenuStrip = this.menuStrip1;
-			if (this.framemode == 0)
+			if (framemode == 0)
 				this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
-			else if (this.framemode == 1)
+			else if (framemode == 1)
 			{
 				this.StartPosition = System.Windows.Forms.FormStartPosition.Manual;
 				this.Location = new System.Drawing.Point(this.startposx, this.startposy);

@@ -1,20 +1,8 @@
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.Windows.Forms;
-using Susie;
-using RepairWav;
 using CatchFileII;
-using CatchFileII.Nex2;
-using CatchFileII.WatchFile;
-using HATO.HATOSpectroPanel;
-using NEP;
-using AudioFileInfo;
 using Microsoft.Win32;
-using SHCopyMoveTest;
-using FileHistory;
-using HistoryBox;
-using LCDMeter;
-using ColorLib;
 
 namespace CatchFileII
 {

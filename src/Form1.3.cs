@@ -5,9 +5,6 @@ using System.Drawing.Imaging;
 using System.Data;
 using System.Windows.Forms;
 using Microsoft.VisualBasic.FileIO;
-using ShellFileOperationDialog;
-using Susie;
-using ShellLib; // ShellLinkにアクセスするため
 
 namespace CatchFileII
 {

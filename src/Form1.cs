@@ -150,72 +150,32 @@ namespace CatchFileII
 		bool landScape;
 		HexCodeView hexCodeView;
 		/// <summary>
-		/// DemoDelegate takes no arguments, so both demo fields can hold any parameterless void
-		/// method.
+		/// Fields holding the delegate types declared in Form1.11.cs.
 		/// </summary>
-		public delegate void DemoDelegate();
 		public DemoDelegate demoDelegate1,demoDelegate2;
-		/// <summary>
-		/// ProgDelegate and the other int-taking delegates below pass a single int value to the
-		/// method they wrap.
-		/// </summary>
-		public delegate void ProgDelegate(int m);
 		public ProgDelegate progDelegate;
-		public delegate void SelectTabDelegate(int m);
 		public SelectTabDelegate selectTabDelegate;
-		/// <summary>
-		/// EnableKillDelegate is private while UnenableKillDelegate is public, so only this class
-		/// can hold or call the enable side.
-		/// </summary>
-		private delegate void EnableKillDelegate();
 		private EnableKillDelegate enableKillDelegate;
-		public delegate void UnenableKillDelegate();
 		public UnenableKillDelegate unenableKillDelegate;
-		/// <summary>
-		/// Besides the file path, this delegate passes an int mode value with it.
-		/// </summary>
-		public delegate void EndSaveDelegate(string file_path,int e_mode);
 		public EndSaveDelegate endSaveDelegate;
-		public delegate void SetMenuEditDelegate(bool b);
 		public SetMenuEditDelegate setMenuEditDelegate;
-		public delegate void SetMenuViewDelegate(bool b);
 		public SetMenuViewDelegate setMenuViewDelegate;
-		private delegate void SetMenuSaveDelegate(bool b);
 		private SetMenuSaveDelegate setMenuSaveDelegate;
-		public delegate void SetToolbarDelegate(int m);
 		public SetToolbarDelegate setToolbarDelegate;
-		public delegate void CheckViewSortDelegate(int m);
 		public CheckViewSortDelegate checkViewSortDelegate;
-		public delegate void FileListDelegate(string f);
 		public FileListDelegate fileListDelegate;
-		public delegate void ShowSearchFileDlgDelegate(string f);
 		private ShowSearchFileDlgDelegate showSearchFileDlgDelegate;
-		public delegate void EndSearchDelegate(int m);
 		public EndSearchDelegate endSearchDelegate;
-		public delegate void EndOpenNmzDelegate(string folder);
 		public EndOpenNmzDelegate endOpenNmzDelegate;
-		public delegate void EndUpdateDelegate(string folder);
 		public EndUpdateDelegate endUpdateDelegate;
-		public delegate void ShowHitListDelegate();
 		public ShowHitListDelegate showHitListDelegate;
-		private delegate void StartNmzSearchDelegate();
 		private StartNmzSearchDelegate startNmzSearchDelegate;
-		public delegate void EndNmzSearchDelegate();
 		public EndNmzSearchDelegate endNmzSearchDelegate;
-		public delegate void EndDerivativesDelegate(string dir);
 		public EndDerivativesDelegate endDerivativesDelegate;
-		public delegate void EndRelativesDelegate(string dir);
 		public EndRelativesDelegate endRelativesDelegate;
-		/// <summary>
-		/// Besides the folder, this delegate passes a bool with it.
-		/// </summary>
-		public delegate void EndExtractDelegate(string dir,bool torf);
 		public EndExtractDelegate endExtractDelegate;
-		public delegate void StartWatcherDelegate();
 		public StartWatcherDelegate startWatcherDelegate;
-		public delegate void StopWatcherDelegate();
 		public StopWatcherDelegate stopWatcherDelegate;
-		private delegate void ClearDataDelegate();
 		private ClearDataDelegate clearDataDelegate;
 
 		/// <summary>

@@ -6,7 +6,6 @@ using System.Windows.Forms;
 //Drawing
 using System.Drawing;
 using System.Drawing.Printing;
-using ShellFileOperation_Sample;
 //Diagnoctics(システム情報関連)
 using System.Resources;
 

@@ -1,12 +1,8 @@
 using System.Windows.Forms;
 using Microsoft.Win32;
 using CatchFileII.Properties;
-using Susie;
 using ShellFileOperation;
-using IniCtrl;
-using WindowUtility;
 using RichTextBoxPrintCtrl;
-using Shell;
 
 namespace CatchFileII
 {

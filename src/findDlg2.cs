@@ -25,6 +25,9 @@ namespace CatchFileII
     private string query;
     private string openedpage;
     private Form myForm;
+    // Form1.SetStripStatusLabel label number; Form1.SetProgressBar step (1) or reset.
+    private enum dlg { TBL = 1 }
+    private enum cnt { ADD = 1, MAX = 2 }
     #endregion
 
     /// <summary>
