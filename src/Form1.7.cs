@@ -384,11 +384,11 @@ namespace CatchFileII
         /// </summary>
         public string GetFolderWithSep(string dir)
         {
-            // The input must not be null. A path that already ends in '\' is returned unchanged,
-            // so calling this more than once is harmless.
-            if (!dir.EndsWith(@"\"))
+            // The input must not be null. A path that already ends in the separator is returned
+            // unchanged, so calling this more than once is harmless.
+            if (!dir.EndsWith(Path.DirectorySeparatorChar.ToString()))
             {
-                dir += @"\";
+                dir += Path.DirectorySeparatorChar;
             }
             return dir;
         }
