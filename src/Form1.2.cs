@@ -179,6 +179,12 @@ namespace CatchFileII
                 SetMenuEditItems(tabPage3);
                 SetMenuViewItems(tabPage3);
             }
+            else
+            {
+                // Without a tab change the Edit and View menus would stay empty: fill them for
+                // the tab shown at start.
+                tabControl1_Selected(tabControl1, new TabControlEventArgs(tabControl1.SelectedTab, tabControl1.SelectedIndex, TabControlAction.Selected));
+            }
         }
 
         // 環境設定ファイルの読み込み
@@ -833,7 +839,12 @@ namespace CatchFileII
                     // Settings are saved before the data is cleared and the application exits.
                     SavePref();
                     ClearData(2);
-                    System.Windows.Forms.Application.Exit();
+                    // Application.Exit raises FormClosing again for every open form; it is only
+                    // called from the first one, as Mono does not stop the nested call itself.
+                    if (e.CloseReason != CloseReason.ApplicationExitCall)
+                    {
+                        System.Windows.Forms.Application.Exit();
+                    }
                 }
                 else
                 {

@@ -1,4 +1,6 @@
+using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
@@ -44,6 +46,9 @@ namespace CatchFileII.Tests
 				Assert.Equal(8, tabs.TabPages.Count);
 				var menu = Ui.Field<MenuStrip>(form, "menuStrip1");
 				Assert.Equal(8, menu.Items.Count);
+				// Edit and View are filled for the shown tab
+				Assert.NotEmpty(((ToolStripMenuItem)menu.Items[2]).DropDownItems);
+				Assert.NotEmpty(((ToolStripMenuItem)menu.Items[3]).DropDownItems);
 				Assert.True(Ui.Field<StatusStrip>(form, "statusStrip1").Visible);
 				Assert.True(form.toolStripButton.Length > 28);
 			}
@@ -51,6 +56,40 @@ namespace CatchFileII.Tests
 			{
 				form.Dispose();
 			}
+		}
+
+		[Fact]
+		public void QuitExecutionEndsTheRunningWorker()
+		{
+			var form = Ui.Open();
+			try
+			{
+				var worker = new Thread(() => Thread.Sleep(Timeout.Infinite));
+				worker.Start();
+				Form1.currentThread = worker;
+				Ui.Call(form, "EnableKillProcess");
+				Assert.True(form.toolStripButton[0].Enabled);
+
+				Ui.Call(form, "実行中止QToolStripMenuItem_Click", null, System.EventArgs.Empty);
+
+				Assert.True(worker.Join(5000));
+				Assert.False(form.toolStripButton[0].Enabled);
+			}
+			finally
+			{
+				form.Dispose();
+			}
+		}
+
+		[Fact]
+		public void ExitSavesTheSettingsAndClosesTheWindow()
+		{
+			var form = Ui.Open();
+			Form1.maxresults = 37;
+			Ui.Call(form, "終了XToolStripMenuItem_Click", null, System.EventArgs.Empty);
+			Assert.True(form.IsDisposed || !form.Visible);
+			Properties.Settings.Default.Reload();
+			Assert.Equal(37, (int)Properties.Settings.Default["MaxResult"]);
 		}
 	}
 }
