@@ -54,6 +54,10 @@ namespace CatchFileII
 		public void RedrawBkgImage(int view, Color back)
 		{
 			Bitmap image = Form1.bkgImage[view];
+			// The image is null after BackgroundImage was reset in the property grid.
+			if (image == null) {
+				return;
+			}
 			Bitmap bmp = new Bitmap(image.Width, image.Height);
 			Graphics g = Graphics.FromImage(bmp);
 			g.Clear(back);

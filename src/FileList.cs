@@ -2638,10 +2638,10 @@ namespace CatchFileII
                             for (int m = 0; m < fileout.Length; m++)
                             {
                                 // Files are compared by access time against the stored time. Files
-                                // newer than it mark the folder stale. The index file itself and
-                                // the excluded name are skipped.
+                                // newer than it mark the folder stale. The index file itself (the
+                                // first list entry, if any) and the excluded name are skipped.
                                 if (!fileout[m].ToUpper().Equals("C:\\AUTOEXEC.BAT")
-                                    && !fileout[m].Equals(Form1.filecomboitems[1][0]))
+                                    && Form1.filecomboitems[1].IndexOf(fileout[m]) != 0)
                                 {
                                     DateTime dt
                                         = File.GetLastAccessTime(fileout[m]);
@@ -4260,7 +4260,6 @@ namespace CatchFileII
                 string[] keys = form.sortedFileList.GetKeys(0);
                 List<string>[] ary
                     = form.sortedFileList.GetValues(0);
-                long[] dtary0 = form.sortedFileList.GetDateValues();
                 try
                 {
                     if (Form1.savetype == 0) //txt
@@ -4268,11 +4267,10 @@ namespace CatchFileII
                     for (int j = 0; j < keys.Length; j++)
                     {
                         long l;
-                        // Timestamp precedence: the stored date, then the folder's access time,
-                        // then a fixed 1970 fallback.
-                        if (form.sortedFileList.GetDateList().ContainsKey(keys[j])
-                            && j < dtary0.Length)
-                            l = dtary0[j];
+                        // Timestamp precedence: the folder's own stored date (looked up by its
+                        // key), then the folder's access time, then a fixed 1970 fallback.
+                        if (form.sortedFileList.GetDateList().ContainsKey(keys[j]))
+                            l = form.sortedFileList.GetDateList()[keys[j]];
                         else if (Directory.Exists(keys[j]))
                             l = Directory.GetLastAccessTime(keys[j]).Ticks;
                         else

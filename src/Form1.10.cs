@@ -3198,7 +3198,8 @@ namespace CatchFileII
 			this.Controls.Add(this.toolStripPanel1);
 			this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-			this.Size = new System.Drawing.Size(framewidth, frameheight);
+			System.Drawing.Size frameSize = new System.Drawing.Size(framewidth, frameheight);
+			this.Size = frameSize;
 			this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
 			this.MainMenuStrip = this.menuStrip1;
 			if (framemode == 0)
@@ -3241,6 +3242,10 @@ namespace CatchFileII
 			this.tabPage8.ResumeLayout(false);
 			this.ResumeLayout(false);
 			this.PerformLayout();
+			// ResumeLayout above scales the form to the host's font; a saved size (framemode 1) is
+			// already in scaled pixels, so it is set again here or it would grow at every start.
+			if (framemode == 1)
+				this.Size = frameSize;
 		}
   }
 }

@@ -425,7 +425,7 @@ namespace CatchFileII
                 else if (e.ChangedItem.Label.ToString().Equals("BackgroundImage"))
                 {
                     // 表示イメージを保存しておいて、戻したとき再表示
-                    bkgImage[0] = (Bitmap)(listView1.BackgroundImage.Clone());
+                    bkgImage[0] = (Bitmap)(listView1.BackgroundImage?.Clone());
                     if (bkgImageDlg != null)
                     {
                         bkgImageDlg.radioButton1.Checked = true;
@@ -444,7 +444,7 @@ namespace CatchFileII
                 // Keeps the current values so that, when text is selected, the whole control keeps
                 // its old look. The new value is stored in the m_ and s_ fields and applied to the
                 // selection only by ChangeTextFont.
-                Font old_txfont = (Font)m_font[1].Clone();
+                Font old_txfont = (Font)m_font[3].Clone();
                 Color old_txfcolor = m_forecolor[3];
                 Color old_txbcolor = m_backcolor[2];
                 // Slots for the text view are font 3, foreground 3 and background 2, matching the
@@ -503,7 +503,7 @@ namespace CatchFileII
                 else if (e.ChangedItem.Label.ToString().Equals("BackgroundImage"))
                 {
                     // 表示画像を保存しておいて、戻したとき再表示
-                    bkgImage[3] = (Bitmap)(pictureBox1.BackgroundImage.Clone());
+                    bkgImage[3] = (Bitmap)(pictureBox1.BackgroundImage?.Clone());
                     if (bkgImageDlg != null)
                     {
                         bkgImageDlg.radioButton1.Checked = true;
@@ -547,7 +547,7 @@ namespace CatchFileII
                 else if (e.ChangedItem.Label.ToString().Equals("BackgroundImage"))
                 {
                     // 表示イメージを保存しておいて、戻したとき再表示
-                    bkgImage[1] = (Bitmap)(listView2.BackgroundImage.Clone());
+                    bkgImage[1] = (Bitmap)(listView2.BackgroundImage?.Clone());
                     if (bkgImageDlg != null)
                     {
                         bkgImageDlg.radioButton1.Checked = true;
@@ -587,7 +587,7 @@ namespace CatchFileII
                 else if (e.ChangedItem.Label.ToString().Equals("BackgroundImage"))
                 {
                     // 表示イメージを保存しておいて、戻したとき再表示
-                    bkgImage[2] = (Bitmap)(listView3.BackgroundImage.Clone());
+                    bkgImage[2] = (Bitmap)(listView3.BackgroundImage?.Clone());
                     if (bkgImageDlg != null)
                     {
                         bkgImageDlg.radioButton1.Checked = true;

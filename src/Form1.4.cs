@@ -1213,11 +1213,13 @@ namespace CatchFileII
 
         private void printDocument1_PrintPage(object sender, PrintPageEventArgs e)
         {
-            // A fresh print control is built for every page and loaded with the whole RTF. Print
+            // A fresh print control is built for every page and loaded with the whole text. Print
             // then resumes from the character offset left by the previous page.
             RichTextBoxPrintCtrl.RichTextBoxPrintCtrl richTextBoxPrintCtrl = new RichTextBoxPrintCtrl.RichTextBoxPrintCtrl();
 
-            richTextBoxPrintCtrl.Rtf = richTextBox1.Rtf;
+            // The plain text is copied, not the Rtf: Mono writes characters above U+00FF wrongly
+            // into Rtf, and the print control draws plain text only.
+            richTextBoxPrintCtrl.Text = richTextBox1.Text;
             // linecount holds a character offset, not a line count. Print returns the offset of
             // the first character that did not fit on this page.
             linecount = richTextBoxPrintCtrl.Print(linecount, richTextBoxPrintCtrl.TextLength, e);
@@ -1236,9 +1238,11 @@ namespace CatchFileII
             // Clipping to the number's own rectangle keeps the DrawString inside that box.
             e.Graphics.Clip = new Region(RF);
             e.Graphics.DrawString(pagenum, myFont, Brushes.Black, RF);
+            // The print system may hand this Graphics to the next page, whose text must not be clipped.
+            e.Graphics.ResetClip();
 
             // Printing continues while the offset reached is still short of the editor's text
-            // length. The print control holds a copy of the same RTF, so the two lengths are
+            // length. The print control holds a copy of the same text, so the two lengths are
             // compared directly.
             if (linecount < richTextBox1.TextLength)
             {

@@ -49,12 +49,12 @@ namespace CatchFileII
 
             string scr = string.Empty;
             // With no entry in index combo 2, scr stays empty and the status path becomes
-            // "\NMZ.status" at the drive root.
+            // NMZ.status at the root of the drive or file system.
             if (filecomboitems[2].Count > 0)
             {
                 scr = filecomboitems[2][0];
             }
-            string file1 = string.Format("{0}\\NMZ.status", scr);   /*NMZ.statusファイル */
+            string file1 = string.Format("{0}{1}NMZ.status", scr, Path.DirectorySeparatorChar);   /*NMZ.statusファイル */
             string message;
 
             if (!System.IO.File.Exists(file1))
@@ -90,15 +90,16 @@ namespace CatchFileII
                     // of NMZ.status are examined.
                     if (Count > 2) { break; }
                     ++Count;
-                    // Only lines holding both a backslash and a tab are split. Each tab-separated
-                    // token holding a path is sorted by whether it names the output folder.
-                    if (file1Line.IndexOf('\\') >= 0
+                    // Only lines holding both a folder separator and a tab are split. Each
+                    // tab-separated token holding a path is sorted by whether it names the output
+                    // folder.
+                    if (file1Line.IndexOf(Path.DirectorySeparatorChar) >= 0
                         && file1Line.IndexOf('\t') >= 0)
                     {
                         string[] chkItems = file1Line.Split('\t');
                         foreach (string lines in chkItems)
                         {
-                            if (lines.Trim().IndexOf('\\') >= 0)
+                            if (lines.Trim().IndexOf(Path.DirectorySeparatorChar) >= 0)
                             {
                                 if (lines.Trim().Contains("output"))
                                 {
@@ -900,12 +901,13 @@ namespace CatchFileII
 
             }
         }
-        /*スレッド排他制御 16進表示開始  */
+        /* 16進表示開始  */
         public void StartHexview()
         {
             EnableKillProcess();
-            currentThread = new Thread(new ThreadStart(LoadOnHexview));
-            currentThread.Start();
+            // Loaded on the window's own thread: under Mono a paint of the hex text box that meets
+            // the text being set from another thread throws.
+            LoadOnHexview();
         }
         private void LoadOnHexview()
         {

@@ -196,9 +196,10 @@ namespace CatchFileII
 			bkgImageDlg.Show();
 		}
 
+		// A new list, as the last output list may be kept as a keyword row.
 		public void ClearCmdOutput()
 		{
-			cmd_output.Clear();
+			cmd_output = new List<string>();
 		}
 
 		private void SetClockTip()
@@ -310,13 +311,13 @@ namespace CatchFileII
 			dlg.PageSettings = new PageSettings();
 			dlg.PageSettings.PaperSize = paperSize;
 			dlg.PageSettings.Landscape = landScape;
-			// The dialog is fed the stored hundredths-of-a-millimetre margins scaled by 0.254 and
-			// rounded to whole units of ten, e.g. 2540 becomes 645, rounded to 650 after the
-			// multiply by ten.
-			dlg.PageSettings.Margins.Left = (int)Math.Round(leftMargin * 0.254) * 10;
-			dlg.PageSettings.Margins.Right = (int)Math.Round(rightMargin * 0.254) * 10;
-			dlg.PageSettings.Margins.Top = (int)Math.Round(topMargin * 0.254) * 10;
-			dlg.PageSettings.Margins.Bottom = (int)Math.Round(bottomMargin * 0.254) * 10;
+			// The dialog hands the margins back in hundredths of an inch, so it is fed them in the
+			// same unit; EnableMetric makes it show them in millimetres on a metric system.
+			dlg.EnableMetric = true;
+			dlg.PageSettings.Margins.Left = leftMargin;
+			dlg.PageSettings.Margins.Right = rightMargin;
+			dlg.PageSettings.Margins.Top = topMargin;
+			dlg.PageSettings.Margins.Bottom = bottomMargin;
 			if (dlg.ShowDialog() == DialogResult.OK) {
 				Margins margins = dlg.PageSettings.Margins;
 				leftMargin = margins.Left;
@@ -373,6 +374,9 @@ namespace CatchFileII
 				return;
 			}
 			PrintDocument doc = new PrintDocument();
+			// The preview's Print button prints the same document again, so every print restarts
+			// at the first row and page.
+			doc.BeginPrint += new PrintEventHandler(printDocument1_BeginPrint);
 			// The stored margins are in hundredths of a millimetre while PrintDocument margins use
 			// hundredths of an inch, so dividing by 2.54 converts them, e.g. 2540 becomes 1000
 			// (ten inches).
@@ -470,14 +474,15 @@ namespace CatchFileII
 			Font font = listView1.Font;
 			SizeF textSize = g.MeasureString(text, font);
 			float listWidth;
-			// The printed list width narrows as timemode drops time columns: 990, then 820 for
-			// modes 1 to 3, 660 for 4 to 6, and 510 otherwise.
+			// The printed list width narrows as timemode drops time columns: 990, then 830 for
+			// modes 1 to 3, 670 for 4 to 6, and 510 otherwise (20 + 260 + 70 + 160 per further
+			// column, as DrawFileItem places them).
 			if (timemode == 0) {
 				listWidth = 990f;
 			} else if (timemode > 0 && timemode < 4) {
-				listWidth = 820f;
+				listWidth = 830f;
 			} else if (timemode > 3 && timemode < 7) {
-				listWidth = 660f;
+				listWidth = 670f;
 			} else {
 				listWidth = 510f;
 			}
@@ -538,7 +543,6 @@ namespace CatchFileII
 			rect = new RectangleF(pageWidth - rightMargin * 0.72f - textSize.Width, textSize.Height, textSize.Width, textSize.Height);
 			g.Clip = new Region(rect);
 			g.DrawString(text, font, Brushes.Black, rect);
-			g.Dispose();
 			// More pages are requested until every copied row has been drawn.
 			ev.HasMorePages = linecount < listItems.Length;
 		}
@@ -628,7 +632,8 @@ namespace CatchFileII
 			rect = new RectangleF(pageWidth - rightMargin * 0.72f - textSize.Width, textSize.Height, textSize.Width, textSize.Height);
 			g.Clip = new Region(rect);
 			g.DrawString(text, font, Brushes.Black, rect);
-			g.Dispose();
+			// The print system may hand this Graphics to the next page, which sets no clip of its own.
+			g.ResetClip();
 			ev.HasMorePages = linecount < dataGridView1.RowCount;
 		}
 
@@ -699,7 +704,6 @@ namespace CatchFileII
 				return;
 			}
 			g.DrawImage(image, origin);
-			g.Dispose();
 		}
     }
 }

@@ -86,10 +86,10 @@ namespace CatchFileII
 
 			// The data directory is rewritten into the form used in the search output: forward
 			// slashes, '|' for the drive colon, and leading and trailing slashes, so "D:\data"
-			// becomes "/D|/data/".
+			// becomes "/D|/data/" and "/data" becomes "/data/".
 			dir = dir.Replace('\\', '/');
 			dir = dir.Replace(':', '|');
-			datadir = dir.EndsWith("/") ? "/" + dir : "/" + dir + "/";
+			datadir = (dir.StartsWith("/") ? "" : "/") + (dir.EndsWith("/") ? dir : dir + "/");
 
 			// progress bar
 			form1.Invoke(form1.demoDelegate2, 1, "Now processing search results...");
@@ -259,18 +259,19 @@ namespace CatchFileII
 				{
 					// The path runs from after the leading slash up to the last '(' so the
 					// location suffix is cut off; with datadir "/D|/data/", "/D|/data/a.txt (3)"
-					// gives "D|/data/a.txt " before the trim.
+					// gives "D|/data/a.txt " before the trim. A data folder that starts with '/'
+					// gets its slash back in dir.
 					string fullPath = s.Substring(1, s.LastIndexOf('(') - 1);
 					string loc = " (" + s.Substring(s.LastIndexOf('(') + 1);
 					fullPath = fullPath.Trim();
-					string dir = fullPath;
+					string dir = Form1.dataDir.StartsWith("/") ? "/" + fullPath : fullPath;
 					dir = dir.Replace('|', ':');
 					string file, path;
 					path = form1.GetParentDir(dir);
 					file = path.EndsWith("/") ?
-						fullPath.Substring(path.Length) : fullPath.Substring(path.Length + 1);
-					path = path.Replace('/', '\\');
-					file = file.Replace('/', '\\');
+						dir.Substring(path.Length) : dir.Substring(path.Length + 1);
+					path = path.Replace('/', System.IO.Path.DirectorySeparatorChar);
+					file = file.Replace('/', System.IO.Path.DirectorySeparatorChar);
 
 					// The parent directory must already be a key in sorted list 0; IndexOfKey
 					// returns -1 for an unknown directory and the array access then throws.

@@ -131,7 +131,6 @@ namespace CatchFileII
             // there and not over the list area.
             g.Clip = new Region(r);
             g.DrawString(txt, printFont, Brushes.Black, r);
-            g.Dispose();
             // Setting HasMorePages to true makes the print document raise this handler again,
             // which prints the next page starting at linecount.
             if (linecount < listItems.Length) {

@@ -1098,6 +1098,9 @@ namespace CatchFileII
             if (flags == 1)
             {
                 // <charWidth> and <lineHeight> require the calculations using label font
+                // Mono gives character positions only once the box's window exists, so it is made
+                // here (Windows makes it when the position is asked for).
+                IntPtr handle = myForm.richTextBox2.Handle;
                 myForm.richTextBox2.Text = myForm.label3.Text + "\n";
                 myForm.richTextBox2.AppendText(myForm.label3.Text);
                 Point p1 = myForm.richTextBox2.GetPositionFromCharIndex(0);

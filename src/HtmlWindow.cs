@@ -139,6 +139,9 @@ namespace CatchFileII
         {
             // Original Web Source Code
             Stream s = DocumentStream;
+            // No document (always so where the control has no engine) gives no stream; the
+            // caller then reports an empty view.
+            if (s == null) return string.Empty;
             s.Position = 0;
             byte[] byteSource = new byte[s.Length];
             int len = (int)s.Length;

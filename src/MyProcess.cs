@@ -167,8 +167,9 @@ namespace CatchFileII
                 }
             }
 
-            /* close the Process object */
-            p.Close();
+            /* close the Process object; in redirect mode it stays open, as closing it ends the output events */
+            if (sync < 3)
+                p.Close();
         }
 
         /**************************************************/
@@ -248,11 +249,10 @@ namespace CatchFileII
                 }
             }
 
-            /* show text in the richtextbox1 */
-            if (turn > 9)
+            /* the end of the output (Data null) ends the run */
+            if (data == null)
             {
-                if (!notError)
-                    form.Invoke(form.demoDelegate2, 1, "'Make NMZ Index' thread completed");
+                form.Invoke(form.demoDelegate2, 1, "'Make NMZ Index' thread completed");
                 form.Invoke(form.progDelegate, 2);
                 form.Invoke(form.unenableKillDelegate);
             }

@@ -33,6 +33,8 @@ namespace CatchFileII
     {
       myForm = form;
       ShowLines = (Form1.rootline == 0) ? true : false;
+      // FullPath (GetItemPath) joins the node texts with the host's folder separator.
+      PathSeparator = Path.DirectorySeparatorChar.ToString();
 
       CreateImageList();
       GetImageFiles();
@@ -1797,8 +1799,8 @@ namespace CatchFileII
     // ========
     public string GetItemPath( TreeNode id )
     {
-      // FullPath joins node texts with the backslash separator, so a drive node whose text already
-      // ends in "\" yields "\\"; it is reduced to a single backslash.
+      // FullPath joins node texts with PathSeparator, so a drive node whose text already ends in
+      // "\" yields "\\"; it is reduced to a single backslash.
       string items = id.FullPath;
       if( items.Contains( "\\\\" ) ){
         items = items.Replace( "\\\\", "\\" );
@@ -1806,7 +1808,7 @@ namespace CatchFileII
 
       // In node style 0 the first segment is the synthetic "Files(n)" title, which is stripped to
       // leave the real path, for example "Files(3)\C:\a" becomes "C:\a".
-      string itemname = ( Form1.nodestyle == 0 ) ? items.Substring( items.IndexOf('\\') + 1 ) : items;
+      string itemname = ( Form1.nodestyle == 0 ) ? items.Substring( items.IndexOf( PathSeparator ) + 1 ) : items;
       if( itemname.Equals( rootnodetitle ) ){
         items = itemname;
       }
@@ -1937,7 +1939,7 @@ namespace CatchFileII
                                           "-enc UTF-8 ",
                                           "-layout ",
                                           "-htmlmeta ",
-                                          string.Format( "\"{0}\\{1}\" ", dirname, filename ),
+                                          string.Format( "\"{0}\" ", parent ),
                                           string.Format( "\"{0}\"", outputHtml ) };
         string argument = pdfparam[1] + pdfparam[2] + pdfparam[3] + pdfparam[4] + pdfparam[5];
 

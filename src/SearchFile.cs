@@ -403,10 +403,10 @@ namespace CatchFileII {
 							System.Windows.Forms.MessageBox.Show(dispStr, (Form1.org_lang == 1) ? "Error" : "エラー", MessageBoxButtons.OK, MessageBoxIcon.Hand);
 							return;
 						}
-						// Only lines starting with '#' that contain a backslash, or that are
-						// exactly "##", start a new folder. Other '#' lines, such as "#rootDir#"
+						// Only lines starting with '#' that contain a folder separator, or that
+						// are exactly "##", start a new folder. Other '#' lines, such as "#rootDir#"
 						// and "#endOfData#", never change the key.
-						if (!t_str.Contains("#rootDir#") && !t_str.Contains("#endOfData#") && (t_str.IndexOf("\\") >= 0 || t_str.Equals("##"))) {
+						if (!t_str.Contains("#rootDir#") && !t_str.Contains("#endOfData#") && (t_str.IndexOf(Path.DirectorySeparatorChar) >= 0 || t_str.Equals("##"))) {
 							// A folder's entry is stored only when the next header arrives,
 							// because file lines follow their header. The entry that is still
 							// pending when the loop ends or hits "#endOfData#" is never added.
@@ -460,9 +460,10 @@ namespace CatchFileII {
 				string[] items = myForm.sortedFileList.GetKeys(0);
 				if (this.searchtype == 2 || this.searchtype == 4) {
 					// Right after a full index, every folder of the root already counts as a hit,
-					// so the whole map0 is reused as the result.
+					// so the whole slot-0 map is reused as the result; map0 takes it too, since
+					// FollowThread stores map0 back into slot 0.
 					if (this_dir.Equals(this.data_dir) && this.allfiles) {	// 全ファイル検索を掛けた直後にパス移動以外の処理をした場合
-						this.map1 = myForm.sortedFileList.Get(0);
+						this.map0 = this.map1 = myForm.sortedFileList.Get(0);
 						this.hitfiles = myForm.listView1.GetTotalFileSize(0);
 						this.total_files = this.hitfiles;
 						this.hitdirs = this.map1.Count;

@@ -202,12 +202,16 @@ namespace CatchFileII
             else if (e.KeyCode.Equals(Keys.Tab))
             {
                 // One tab stop every 4 dialog units, e.g. a low word of 8 gives 32; a single entry
-                // repeats it across the line.
-                int baseUnits = GetDialogBaseUnits() & 65535; // get the lo word of the result
-                int nTabStops = 1;
-                int[] lParam = new int[nTabStops];
-                lParam[0] = (int)((double)baseUnits * 4); // convert to pixels (an approximation is fine)
-                SendMessage(this.Handle, EM_SETTABSTOPS, nTabStops, lParam);
+                // repeats it across the line. These user32 calls exist only on Windows; elsewhere
+                // the box keeps its own tab stops.
+                if (Environment.OSVersion.Platform == PlatformID.Win32NT)
+                {
+                    int baseUnits = GetDialogBaseUnits() & 65535; // get the lo word of the result
+                    int nTabStops = 1;
+                    int[] lParam = new int[nTabStops];
+                    lParam[0] = (int)((double)baseUnits * 4); // convert to pixels (an approximation is fine)
+                    SendMessage(this.Handle, EM_SETTABSTOPS, nTabStops, lParam);
+                }
 
                 GetPosition(this.SelectionStart);
             }

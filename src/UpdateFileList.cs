@@ -53,8 +53,8 @@ namespace CatchFileII
             {
                 string tarDir = Form1.targetDir;
 
-                // Search index file name
-                string config_file_name = Form1.filecomboitems[1][0];
+                // Search index file name (empty while no list file was ever saved or loaded)
+                string config_file_name = (Form1.filecomboitems[1].Count > 0) ? Form1.filecomboitems[1][0] : string.Empty;
 
                 // org_lang 1 selects English, any other value Japanese.
                 string str = (Form1.org_lang == 1) ? (
@@ -401,13 +401,13 @@ namespace CatchFileII
 
                         // A direct child ("a") with no separator is marked for removal unless it
                         // still appears in dirlist below.
-                        if (str_tmp.Contains("\\") == false)
+                        if (str_tmp.Contains(Path.DirectorySeparatorChar.ToString()) == false)
                         {
                             multi2 = false;
                         }
                         else
                         {
-                            int sepindx = str_tmp.IndexOf('\\');
+                            int sepindx = str_tmp.IndexOf(Path.DirectorySeparatorChar);
                             tmpstr = str_tmp.Substring(0, sepindx);
 
                             // Walks the relative path one segment at a time. A missing ancestor
@@ -439,8 +439,8 @@ namespace CatchFileII
                                 // separator, then widens tmpstr by one more segment of str_tmp.
                                 tmpstr = tarstr[i].Substring(curdir.Length + 1);
                                 int nextsep;
-                                if (tmpstr.Contains("\\") == true)
-                                    nextsep = tmpstr.IndexOf('\\');
+                                if (tmpstr.Contains(Path.DirectorySeparatorChar.ToString()) == true)
+                                    nextsep = tmpstr.IndexOf(Path.DirectorySeparatorChar);
                                 else
                                     nextsep = tmpstr.Length;
 

@@ -486,7 +486,7 @@ namespace CatchFileII
         // written next to the page.
         dir = Path.GetDirectoryName(openedpage);  // ﾌｧｲﾙ名部分取消し
         if (dir.Contains("/")) {
-          dir = dir.Replace("/", "\\");
+          dir = dir.Replace('/', Path.DirectorySeparatorChar);
         }
         dir = f1.GetFolderWithSep(dir);// ﾌｫﾙﾀﾞ名の後に'\'を足し合せる
       } else {
