@@ -571,8 +571,8 @@ namespace CatchFileII
 			// the old size.
 			form1.戻るBToolStripMenuItem.Enabled = false;
 			form1.進むAToolStripMenuItem.Enabled = false;
-			form1.toolStripButton[11].Enabled = false;
-			form1.toolStripButton[12].Enabled = false;
+			form1.toolStripButton[16].Enabled = false;
+			form1.toolStripButton[17].Enabled = false;
 		}
 
 		/// <summary>
@@ -623,7 +623,7 @@ namespace CatchFileII
 				movetrace.Add(m_dragEndPos);
 				Form1 form1 = (Form1)myForm;
 				form1.戻るBToolStripMenuItem.Enabled = true;
-				form1.toolStripButton[11].Enabled = true;
+				form1.toolStripButton[16].Enabled = true;
 			}
 			MakeShape();
 		}
@@ -786,10 +786,8 @@ namespace CatchFileII
 		public void CopyImage()
 		{
 			Bitmap image = GetSpecifiedImage(0);
-			if(image != null) {
-				Clipboard.SetImage(image);
-				image.Dispose();
-			}
+			// The clipboard keeps the image itself under Mono, so it is not disposed here.
+			if(image != null) Clipboard.SetImage(image);
 			if((m_itemnum >= networknum))
 				ReDrawCanvas(0);
 			Form1 form1 = (Form1)myForm;
@@ -839,18 +837,18 @@ namespace CatchFileII
 			try
 			{
 				FileInfo fi = new FileInfo(lastFile);
-				// Only these exact extensions pick a format. ".jpg" or ".tif" match none, and the
-				// file is then not written.
+				// Only these extensions pick a format; any other matches none, and the file is
+				// then not written.
 				string ext = fi.Extension.ToLower();	// 大文字の拡張子の場合の対策
 				if(ext.Equals(".png"))
 					image.Save(lastFile, ImageFormat.Png);
 				else if(ext.Equals(".bmp"))
 					image.Save(lastFile, ImageFormat.Bmp);
-				else if(ext.Equals(".jpeg"))
+				else if(ext.Equals(".jpeg") || ext.Equals(".jpg"))
 					image.Save(lastFile, ImageFormat.Jpeg);
 				else if(ext.Equals(".gif"))
 					image.Save(lastFile, ImageFormat.Gif);
-				else if(ext.Equals(".tiff"))
+				else if(ext.Equals(".tiff") || ext.Equals(".tif"))
 					image.Save(lastFile, ImageFormat.Tiff);
 				else if(ext.Equals(".ico"))
 					image.Save(lastFile, ImageFormat.Icon);
@@ -1665,11 +1663,13 @@ namespace CatchFileII
 		public void ResetCorrelation()
 		{
 			bool change = false;
+			// The map is rebuilt in DrawNetwork or ToggleFocus, after IsCorrelMode has checked
+			// that the new mode has data.
 			if(Form1.correlmode != m_mode) {
-				GetNetwork(Form1.correlmode);
+				rangechange = true;
 				change = true;
 			}
-			if(Form1.correlfocus != m_focus) change = true;
+			if(Form1.correlfocus != m_focus || Form1.correlarrange != m_arrange) change = true;
 			for(int i=0; i<range.Length; i++) {
 				if(range[i] != Form1.correlRange[i]) {
 					change = true;
@@ -1699,6 +1699,13 @@ namespace CatchFileII
 				Form1.correlarrange = m_arrange;
 				for(int i=0; i<range.Length; i++) Form1.correlRange[i] = range[i];
 				return;
+			}
+			// Items hidden in Display mode are put back first, as a new layout of the reduced
+			// data would lose them.
+			if(m_focus == 1 && m_arrange == 0) {
+				m_focus = 0;
+				ToggleFocus();
+				rangechange = true;
 			}
 			m_mode = Form1.correlmode;
 			m_arrange = Form1.correlarrange;
@@ -2386,8 +2393,8 @@ namespace CatchFileII
 							movetrace.Add(m_shapeStartPos);
 							form1.戻るBToolStripMenuItem.Enabled = false;
 							form1.進むAToolStripMenuItem.Enabled = false;
-							form1.toolStripButton[11].Enabled = false;
-							form1.toolStripButton[12].Enabled = false;
+							form1.toolStripButton[16].Enabled = false;
+							form1.toolStripButton[17].Enabled = false;
 						}
 						SetCanvasMenuItems(3);
 						form1.Invoke(form1.demoDelegate2, new Object[]{2, string.Format("X={0}, Y={1}", m_shapeStartPos.X, m_shapeStartPos.Y)});
@@ -2461,10 +2468,10 @@ namespace CatchFileII
 					movecount--;
 					MoveShape(movetrace[movecount]);
 					form1.進むAToolStripMenuItem.Enabled = true;
-					form1.toolStripButton[12].Enabled = true;
+					form1.toolStripButton[17].Enabled = true;
 					if(movecount == 0) {
 						form1.戻るBToolStripMenuItem.Enabled = false;
-						form1.toolStripButton[11].Enabled = false;
+						form1.toolStripButton[16].Enabled = false;
 					}
 				}
 			}
@@ -2473,10 +2480,10 @@ namespace CatchFileII
 					movecount++;
 					MoveShape(movetrace[movecount]);
 					form1.戻るBToolStripMenuItem.Enabled = true;
-					form1.toolStripButton[11].Enabled = true;
+					form1.toolStripButton[16].Enabled = true;
 					if(movecount == movetrace.Count-1) {
 						form1.進むAToolStripMenuItem.Enabled = false;
-						form1.toolStripButton[12].Enabled = false;
+						form1.toolStripButton[17].Enabled = false;
 					}
 				}
 			}
@@ -2494,7 +2501,7 @@ namespace CatchFileII
 				movecount++;
 				movetrace.Add(m_dragEndPos);
 				form1.戻るBToolStripMenuItem.Enabled = true;
-				form1.toolStripButton[11].Enabled = true;
+				form1.toolStripButton[16].Enabled = true;
 			}
 		}
 		//----------------------------------------
@@ -3120,8 +3127,8 @@ namespace CatchFileII
 			if(flags != 3) {
 				form1.戻るBToolStripMenuItem.Enabled = false;
 				form1.進むAToolStripMenuItem.Enabled = false;
-				form1.toolStripButton[11].Enabled = false;
-				form1.toolStripButton[12].Enabled = false;
+				form1.toolStripButton[16].Enabled = false;
+				form1.toolStripButton[17].Enabled = false;
 				form1.setToolbarDelegate((TabPage)form1.tabPage5);
 				if(flags != 2) {
 					form1.相関図保存KToolStripMenuItem.Enabled = false;
@@ -3166,8 +3173,8 @@ namespace CatchFileII
 				if(movetrace.Count < 1) {
 					form1.戻るBToolStripMenuItem.Enabled = false;
 					form1.進むAToolStripMenuItem.Enabled = false;
-					form1.toolStripButton[11].Enabled = false;
-					form1.toolStripButton[12].Enabled = false;
+					form1.toolStripButton[16].Enabled = false;
+					form1.toolStripButton[17].Enabled = false;
 				}
 			}
 		}

@@ -446,10 +446,9 @@ namespace CatchFileII
                         str = str.Substring(0, str.IndexOf("]"));
                     }
                     string[] rgba = str.Split(',');
-                    // Split always yields at least one element, so this branch is always taken for
-                    // entries containing "Color" and the named-colour branch below is never
-                    // reached.
-                    if (rgba.Length > 0)
+                    // "Color [A=.., R=.., G=.., B=.." has four fields; a named colour such as
+                    // "Color [Red" (the colour dialog gives these) has one.
+                    if (rgba.Length > 3)
                     {
                         int[] values = new int[4];
                         // Four fields are read in A, R, G, B order to match Color.FromArgb(a, r,
@@ -466,9 +465,9 @@ namespace CatchFileII
                         colors[i] = Color.FromArgb(values[0], values[1], values[2], values[3]);
                     } else
                     {
-                        // Takes the text between "Color [" and the final "]", which is 7
-                        // characters after the index and 8 shorter than the rest of the string.
-                        str = str.Substring(index+7, str.Length-index-8);
+                        // Takes the text after "Color [", 7 characters after the index; the
+                        // closing bracket was cut above.
+                        str = str.Substring(index+7);
                         colors[i] = Color.FromName(str);
                     }
                 } else if (i == 0){
