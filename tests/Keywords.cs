@@ -20,7 +20,8 @@ namespace CatchFileII.Tests
 	sealed class Replies : IDisposable
 	{
 		readonly Queue<Action<Form>> steps;
-		readonly List<Form> done = new List<Form>();
+		// each dialog's step and when it was last sent: a dialog still open 3 s later gets it again
+		readonly Dictionary<Form, Tuple<Action<Form>, DateTime>> done = new Dictionary<Form, Tuple<Action<Form>, DateTime>>();
 		readonly Thread thread;
 		volatile bool stop;
 		/// <summary>Texts of the message boxes shown.</summary>
@@ -48,13 +49,20 @@ namespace CatchFileII.Tests
 				Form[] forms;
 				try { forms = Application.OpenForms.Cast<Form>().ToArray(); } catch (InvalidOperationException) { continue; }
 				foreach (var f in forms) {
-					if (f is Form1 || !f.Visible || done.Contains(f)) continue;
-					done.Add(f);
-					string text = Text(f);
-					if (text != null) lock (Messages) Messages.Add(text);
-					// Mono's file dialog warns of a deleted last folder; that is no step of the job
-					var step = text != null && text.Contains("Please verify") || steps.Count < 1 ? Press(DialogResult.Cancel) : steps.Dequeue();
+					if (f is Form1 || !f.Visible) continue;
+					Action<Form> step;
+					if (done.ContainsKey(f)) {
+						if (DateTime.Now - done[f].Item2 < TimeSpan.FromSeconds(3)) continue;
+						step = done[f].Item1;
+					} else {
+						string text = Text(f);
+						if (text != null) lock (Messages) Messages.Add(text);
+						// Mono's file dialog warns of a deleted last folder; that is no step of the job
+						step = text != null && text.Contains("Please verify") || steps.Count < 1 ? Press(DialogResult.Cancel) : steps.Dequeue();
+					}
+					done[f] = Tuple.Create(step, DateTime.Now);
 					f.BeginInvoke((Action)(() => {
+						if (f.IsDisposed || !f.Visible) return;
 						try { step(f); }
 						catch (Exception e) { lock (Messages) Messages.Add(e.ToString()); f.DialogResult = DialogResult.Cancel; }
 					}));
