@@ -48,6 +48,8 @@ namespace CatchFileII.Tests
 				Thread.Sleep(50);
 				Form[] forms;
 				try { forms = Application.OpenForms.Cast<Form>().ToArray(); } catch (InvalidOperationException) { continue; }
+				// a dialog object shown again (Mono keeps one form per file dialog) is a new step
+				foreach (var k in done.Keys.Where(k => !k.Visible).ToList()) done.Remove(k);
 				foreach (var f in forms) {
 					if (f is Form1 || !f.Visible) continue;
 					Action<Form> step;
