@@ -1672,7 +1672,8 @@ namespace CatchFileII
                                 if (nd != null)
                                 {
                                     nd.Nodes.Clear();
-                                    form.treeView1.Nodes.Remove(nd);
+                                    // Mono's TreeView.Nodes.Remove takes top-level nodes only.
+                                    nd.Remove();
                                 }
                                 form.treeView1.RemoveChildItemId(newfolder);
                                 int kl

@@ -270,13 +270,16 @@ namespace CatchFileII
 		public DragDropEffects GetDndEffects( DragEventArgs e )
 		{
 			DragDropEffects	effect;
+			// Mono's X11 drag and drop passes no key state, so the Shift (4) and Ctrl (8) keys
+			// held down are read here as well.
+			int	keyState = e.KeyState | ( ( ModifierKeys & Keys.Shift ) != 0 ? 4 : 0 ) | ( ( ModifierKeys & Keys.Control ) != 0 ? 8 : 0 );
 
 			//移動
-			if( ( e.KeyState & 4 ) == 4 && ( e.AllowedEffect & DragDropEffects.Move ) == DragDropEffects.Move ){
+			if( ( keyState & 4 ) == 4 && ( e.AllowedEffect & DragDropEffects.Move ) == DragDropEffects.Move ){
 				effect = DragDropEffects.Move;
 				moveFile = 1;
 			//コピー
-			} else if( ( e.KeyState & 8 ) == 8 && ( e.AllowedEffect & DragDropEffects.Copy ) == DragDropEffects.Copy ){
+			} else if( ( keyState & 8 ) == 8 && ( e.AllowedEffect & DragDropEffects.Copy ) == DragDropEffects.Copy ){
 				effect = DragDropEffects.Copy;
 				moveFile = 0;
 			//移動（デフォルト）

@@ -840,8 +840,8 @@ namespace CatchFileII
 
       form.Invoke( form.stopWatcherDelegate );
 
-      // ごみ箱の有無
-      bool hasTrash = ( flags == 0 ) ? false : true;
+      // ごみ箱の有無 (flags 0 recycles, as in FileList.RemoveFile)
+      bool hasTrash = ( flags == 0 ) ? true : false;
       if( hasTrash ){
         shell = new ShellFileOperation.ShellFileOperation();
         // Operation code 2 is used on the recycle-bin path; the path is ended with a NUL as the

@@ -59,8 +59,16 @@ namespace ShellFileOperation
 			{
 				if (move && !Directory.Exists(to))
 				{
-					Directory.Move(from, to);
-					return;
+					try
+					{
+						Directory.Move(from, to);
+						return;
+					}
+					catch (IOException)
+					{
+						// Mono cannot move a folder to another filesystem (the trash may be on
+						// another one): it is moved file by file below, as File.Move can.
+					}
 				}
 				Directory.CreateDirectory(to);
 				foreach (string entry in Directory.GetFileSystemEntries(from))
