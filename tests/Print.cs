@@ -40,14 +40,16 @@ namespace CatchFileII.Tests
 		{
 			Ui.Field<TabControl>(form, "tabControl1").SelectedTab = tab;
 			PrintDocument doc = null;
-			WhenShown(() => {
+			var closer = WhenShown(() => {
 				var dlg = Ui.Field<PrintPreviewDialog>(form, "previewDlg");
-				if (dlg == null || !dlg.Visible) return false;
+				// done once the preview, seen, has closed: a Close while it is still opening may be lost
+				if (dlg == null || !dlg.Visible) return doc != null;
 				doc = dlg.Document;
 				dlg.Close();
-				return true;
+				return false;
 			});
 			Ui.Call(form, "印刷プレビューVToolStripMenuItem_Click", null, EventArgs.Empty);
+			closer.Dispose();
 			var controller = new PreviewPrintController();
 			doc.PrintController = controller;
 			reached.Clear();
@@ -57,11 +59,12 @@ namespace CatchFileII.Tests
 		}
 
 		/// <summary>Runs the step from the modal loop of the dialog the next call opens, until it returns true.</summary>
-		static void WhenShown(Func<bool> step)
+		static System.Windows.Forms.Timer WhenShown(Func<bool> step)
 		{
 			var timer = new System.Windows.Forms.Timer { Interval = 100 };
 			timer.Tick += (s, e) => { if (step()) timer.Dispose(); };
 			timer.Start();
+			return timer;
 		}
 
 		static void Wait(Func<bool> done)
