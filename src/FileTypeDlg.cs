@@ -74,7 +74,6 @@ namespace CatchFileII
 			{
 				string msg = (language == 0) ? "アプリケーションファイル名を正しく入力して下さい。\n\n" : "Enter a correct application file name.\n\n";
 				MessageBox.Show(msg, (language == 0) ? "エラー" : "Error", MessageBoxButtons.OK, MessageBoxIcon.Hand);
-				DialogResult = DialogResult.None;
 				return;
 			}
 			Form1.retrievemode = radioButton5.Checked ? 4 : 0;
@@ -90,6 +89,7 @@ namespace CatchFileII
 			{
 				SetPreferences(0);
 			}
+			DialogResult = DialogResult.OK;
 		}
 
 		/// <summary>
@@ -260,7 +260,6 @@ namespace CatchFileII
 			// 
 			// button2
 			// 
-			this.button2.DialogResult = System.Windows.Forms.DialogResult.OK;
 			this.button2.Location = new System.Drawing.Point(186, 214);
 			this.button2.Name = "button2";
 			this.button2.Size = new System.Drawing.Size(75, 23);

@@ -65,6 +65,7 @@ namespace CatchFileII
                 MessageBox.Show(this, message,
                     org_lang == 1 ? "Error" : "エラー",
                     MessageBoxButtons.OK, MessageBoxIcon.Error);
+                filecomboitems[2].Remove(scr);   // a folder without an index is not kept in the history
                 // Ends the parked dialog thread when no status file exists, so no waiter is left
                 // behind.
                 if (newThread[1] != null && newThread[1].IsAlive)
@@ -142,6 +143,7 @@ namespace CatchFileII
                 MessageBox.Show(message,
                    org_lang == 1 ? "Error" : "エラー",
                    MessageBoxButtons.OK, MessageBoxIcon.Error);
+                filecomboitems[2].Remove(scr);
                 return;
             }
 
@@ -838,8 +840,9 @@ namespace CatchFileII
         private void EndSaveFileList()
         {
             // When the save was started by exiting, the form closes at once and no menus are
-            // touched.
-            if (exitApp) { Close(); return; }
+            // touched. Mono's modal loop of the progress dialog leaves the form disabled, and a
+            // disabled form ignores Close.
+            if (exitApp) { Enabled = true; Close(); return; }
 
             string dir = filecomboitems[1][0];
             Text = string.Format("{0} /{1}", mainTitle[searchmode], dir);

@@ -75,8 +75,8 @@ namespace CatchFileII
 
         /// <summary>
         /// Syncs the --all/-a flag in preferences[7] with the radio choice, then checks the
-        /// folders. On any error, or if the user answers No, DialogResult is reset to None so the
-        /// dialog stays open.
+        /// folders. DialogResult is set to OK only when the user answers Yes, so on any error, or if
+        /// the user answers No, the dialog stays open.
         /// </summary>
         private void button3_Click(object sender, EventArgs e)
         {
@@ -198,9 +198,9 @@ namespace CatchFileII
                 DialogResult result = MessageBox.Show(gt, jstr, MessageBoxButtons.YesNo, MessageBoxIcon.Question);
                 if (result == DialogResult.Yes)
                 {
-                    // Closes first, then records the folders in the recent lists, and creates the
-                    // index folder if needed.
-                    Close();
+                    // Closes first (DialogResult OK), then records the folders in the recent lists,
+                    // and creates the index folder if needed.
+                    DialogResult = DialogResult.OK;
                     form.SetFileComboItems(0, comboBox1.Text);
                     form.SetFileComboItems(2, comboBox2.Text);
 
@@ -211,8 +211,6 @@ namespace CatchFileII
                         Directory.CreateDirectory(comboBox2.Text);
                     }
                 }
-                else
-                    DialogResult = DialogResult.None;
             }
             else
             {
@@ -223,7 +221,6 @@ namespace CatchFileII
                 else
                     gt = datav + "\n" + indexv;
                 MessageBox.Show(gt, Form1.org_lang == 1 ? "Error" : "エラー", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                DialogResult = DialogResult.None;
             }
         }
 
@@ -463,7 +460,6 @@ namespace CatchFileII
             // 
             // button3
             // 
-            this.button3.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.button3.Location = new System.Drawing.Point(91, 283);
             this.button3.Name = "button3";
             this.button3.Size = new System.Drawing.Size(75, 23);

@@ -57,7 +57,7 @@ namespace CatchFileII
 		}
 
 		/// <summary>
-		/// On an empty entry DialogResult is reset to None so the dialog stays open.
+		/// DialogResult is set to OK only for an entry, so on an empty one the dialog stays open.
 		/// </summary>
 		private void button2_Click(object sender, EventArgs e)
 		{
@@ -67,10 +67,10 @@ namespace CatchFileII
 			{
 				MessageBox.Show(language == 1 ? "Enter index folder name." : "インデックスフォルダ名を入力して下さい。",
 					language == 1 ? "Error" : "エラー", MessageBoxButtons.OK, MessageBoxIcon.Error);
-				DialogResult = DialogResult.None;
 				return;
 			}
 			form.SetFileComboItems((int)Form1.SearchMode.Index, dir);
+			DialogResult = DialogResult.OK;
 		}
 
 		private void button3_Click(object sender, EventArgs e)
@@ -160,7 +160,6 @@ namespace CatchFileII
 			// 
 			// button2
 			// 
-			this.button2.DialogResult = System.Windows.Forms.DialogResult.OK;
 			this.button2.Location = new System.Drawing.Point(91, 100);
 			this.button2.Name = "button2";
 			this.button2.Size = new System.Drawing.Size(75, 23);

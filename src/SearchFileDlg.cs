@@ -85,7 +85,8 @@ namespace CatchFileII
 
 		/// <summary>
 		/// Checks the entries, then sets searchDir, the combo histories, matchcase, searchexpress
-		/// and searchtarget. On an error DialogResult is reset to None so the dialog stays open.
+		/// and searchtarget. DialogResult is set to OK only for accepted entries, so on an error the
+		/// dialog stays open.
 		/// </summary>
 		private void button2_Click(object sender, EventArgs e)
 		{
@@ -113,7 +114,6 @@ namespace CatchFileII
 			if (msg != string.Empty)
 			{
 				MessageBox.Show(msg, language == 1 ? "Error" : "エラー", MessageBoxButtons.OK, MessageBoxIcon.Error);
-				DialogResult = DialogResult.None;
 				return;
 			}
 
@@ -132,6 +132,7 @@ namespace CatchFileII
 			Form1.matchcase = checkBox1.Checked;
 			Form1.searchexpress = radioButton2.Checked ? 1 : 0;
 			Form1.searchtarget = radioButton3.Checked ? 0 : (radioButton4.Checked ? 1 : 2);
+			DialogResult = DialogResult.OK;
 		}
 
 		private void button3_Click(object sender, EventArgs e)
@@ -386,7 +387,6 @@ namespace CatchFileII
 			// 
 			// button2
 			// 
-			this.button2.DialogResult = System.Windows.Forms.DialogResult.OK;
 			this.button2.Location = new System.Drawing.Point(91, 316);
 			this.button2.Name = "button2";
 			this.button2.Size = new System.Drawing.Size(75, 23);

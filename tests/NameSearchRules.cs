@@ -66,6 +66,34 @@ namespace CatchFileII.Tests
 		}
 
 		[Fact]
+		public void AWrongFolderKeepsTheDialogOpenForACorrection()
+		{
+			form = Ui.Open();
+			bool stayed = false;
+			var later = new Timer { Interval = 2000 };
+			dialogs.Search.Enqueue(dlg => {
+				var dir = Ui.Field<ComboBox>(dlg, "comboBox1");
+				var ok = Ui.Field<Button>(dlg, "button2");
+				dir.Text = P("missing");
+				Ui.Field<ComboBox>(dlg, "comboBox2").Text = "*.log";
+				// a real click: Mono closes a dialog at once on its button's DialogResult
+				var at = ok.PointToScreen(new System.Drawing.Point(ok.Width / 2, ok.Height / 2));
+				System.Diagnostics.Process.Start("xdotool", string.Format("mousemove {0} {1} click 1", at.X, at.Y));
+				later.Tick += (s, e) => {
+					later.Stop();
+					stayed = dlg.Visible && dir.Text == P("missing");
+					dir.Text = root;
+					ok.PerformClick();
+				};
+				later.Start();
+			});
+			Menu("検索フォルダを開くTToolStripMenuItem_Click");
+			Assert.True(stayed);
+			Assert.Single(dialogs.Messages);
+			Assert.Equal("=b.log", Map(1));
+		}
+
+		[Fact]
 		public void GzipListLoadsLikeText()
 		{
 			string lst = P("saved.lst");
