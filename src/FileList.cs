@@ -2061,8 +2061,9 @@ namespace CatchFileII
 
         /// <summary>
         /// Copies or moves each dropped path into the current folder or the selected subfolder
-        /// through the shell, then updates the index, the tree and the list. It stops at the first
-        /// path when the target folder is missing or when moving into the source folder.
+        /// (a selected file row leaves the current folder) through the shell, then updates the
+        /// index, the tree and the list. It stops at the first path when the target folder is
+        /// missing or when moving into the source folder.
         /// </summary>
         public void DropFilesOnList(List<string> filenames)
         {
@@ -2072,7 +2073,8 @@ namespace CatchFileII
                 = (Form1.currentDir != string.Empty)
                 ? Form1.currentDir : Form1.searchDir;
             if (this.selectedItem != null && Directory.Exists(dirArg)
-                && Form1.currentDir != string.Empty)
+                && Form1.currentDir != string.Empty
+                && !File.Exists(Path.Combine(dirArg, this.selectedItem.Text)))
                 dirArg = Path.Combine(dirArg, this.selectedItem.Text);
             TreeNode dirnode = form.treeView1.GetItemId(dirArg);
             if (dirnode != null && dirnode != form.treeView1.GetSelection())
@@ -2289,6 +2291,7 @@ namespace CatchFileII
                         form.treeView1.AppendFileItems(form.treeView1.GetItemId(dirArg),
                                                         dirout, drgfile);
                 }
+                Form1.totalfiles[Form1.filemode] = GetTotalFileSize(Form1.filemode);
                 form.treeView1.RenameRootNode(Form1.totalfiles[Form1.filemode]);
                 form.リスト保存SToolStripMenuItem.Enabled = true;
             }

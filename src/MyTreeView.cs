@@ -292,10 +292,14 @@ namespace CatchFileII
 
     // Drag&Dropの一部 Dragが作動しなくなったらここへ
     // Enter Drag donor's node (ListView1) into treeView1's node.
+    // A drag from this tree keeps its selection: Mono's TreeView goes on handling the mouse moves
+    // of that drag and fails on an empty selection.
     private void treeView1_DragLeave( object sender, EventArgs e )
     {
         EraseDragImage();
-        SelectedNode = null;
+        if( Form1.dragsrc != 1 ){
+          SelectedNode = null;
+        }
     }
 
     // Drag&Dropの一部 QueryContinueDragId  DoDragDrop() ループ中に呼ばれる
@@ -1464,6 +1468,7 @@ namespace CatchFileII
                          dstdir )
         } );
 
+        Form1.totalfiles[Form1.filemode] = form.listView1.GetTotalFileSize( Form1.filemode );
         this.RenameRootNode( Form1.totalfiles[Form1.filemode] );
         form.リスト保存SToolStripMenuItem.Enabled = true;
       }

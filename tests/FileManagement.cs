@@ -108,12 +108,13 @@ namespace CatchFileII.Tests
 		}
 
 		/// <summary>Drags with the mouse (xdotool) from one screen point to another, holding key
-		/// from the start of the drag.</summary>
+		/// from the start of the drag, in small steps as a hand does.</summary>
 		void Drag(Point from, Point to, string key)
 		{
-			var xdo = Process.Start("xdotool", string.Format("mousemove {0} {1} sleep 0.2 mousedown 1 sleep 0.2 mousemove {2} {3} sleep 0.2 keydown {4} "
-				+ "sleep 0.2 mousemove {5} {6} sleep 0.3 mousemove {7} {8} sleep 0.3 mouseup 1 sleep 0.2 keyup {4}",
-				from.X, from.Y, from.X + 15, from.Y + 3, key, (from.X + to.X) / 2, (from.Y + to.Y) / 2, to.X, to.Y));
+			string steps = string.Concat(Enumerable.Range(1, 20).Select(i => string.Format(" mousemove {0} {1} sleep 0.03",
+				from.X + 15 + (to.X - from.X - 15) * i / 20, from.Y + 3 + (to.Y - from.Y - 3) * i / 20)));
+			var xdo = Process.Start("xdotool", string.Format("mousemove {0} {1} sleep 0.2 mousedown 1 sleep 0.2 mousemove {2} {3} sleep 0.2 keydown {4}"
+				+ "{5} sleep 0.3 mouseup 1 sleep 0.2 keyup {4}", from.X, from.Y, from.X + 15, from.Y + 3, key, steps));
 			// the window goes on handling the mouse meanwhile
 			Until(() => xdo.HasExited);
 			Until(() => false, 500);
@@ -200,10 +201,12 @@ namespace CatchFileII.Tests
 			Menu("コピーCToolStripMenuItem2_Click", false);
 			Select();
 			Menu("貼付PToolStripMenuItem2_Click", false);
-			Select();
+			// a file row chosen: the paste goes into the shown folder
+			Select("run.exe");
 			Menu("貼付PToolStripMenuItem2_Click", false);
 			var names = new[] { "g.dat", "run.exe", CopyOf("g.dat"), CopyOf("g.dat", 2) }.OrderBy(x => x).ToArray();
 			Assert.Equal(names, Disk("sub2"));
+			Assert.EndsWith("(8)", form.treeView1.GetRootNode().Text);
 			Assert.Equal(names, Sorted());
 			Assert.Equal(names, Children(P("sub2")));
 			Assert.Equal("/sub2=" + string.Join(",", names), Map(0).Split(';').Last());
@@ -247,6 +250,7 @@ namespace CatchFileII.Tests
 			Assert.Equal(new[] { "c.txt", "e.dat" }, Disk("sub2"));
 			Assert.Equal(new[] { "deep", "e.dat" }, Children(P("sub1")));
 			Assert.Equal("=a.txt,b.log;/sub1=e.dat;/sub1/deep=d.txt;/sub2=c.txt,e.dat", Map(0));
+			Assert.EndsWith("(6)", form.treeView1.GetRootNode().Text);
 
 			// a folder of the tree dropped on another with Shift: moved with its index
 			Drag(Node(P("sub1")), Node(P("sub2")), "shift");
@@ -286,11 +290,14 @@ namespace CatchFileII.Tests
 			timer.Tick += (s, e) => progress |= Application.OpenForms.OfType<MyProgressDlg>().Any();
 			string lst = P("exit.lst");
 			dialogs.FileName = lst;
+			Form1.maxresults = 41;
 			Ui.Call(form, "終了XToolStripMenuItem_Click", null, EventArgs.Empty);
 			Until(() => form.IsDisposed, 10000);
 			Assert.True(progress);
 			Assert.Contains("#" + P("sub2", "made") + "#", File.ReadAllText(lst));
 			Assert.Empty(Application.OpenForms.OfType<MyProgressDlg>());
+			Properties.Settings.Default.Reload();
+			Assert.Equal(41, (int)Properties.Settings.Default["MaxResult"]);
 		}
 
 		[Fact]

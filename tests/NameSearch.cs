@@ -373,29 +373,6 @@ namespace CatchFileII.Tests
 		}
 
 		[Fact]
-		public void ExitSavesTheFileListThenEnds()
-		{
-			OpenFolder("*");
-			string lst = root + ".lst";
-			try
-			{
-				// save the list: yes, as lst
-				dialogs.FileName = lst;
-				Form1.maxresults = 41;
-				Ui.Call(form, "終了XToolStripMenuItem_Click", null, EventArgs.Empty);
-				Until(() => form.IsDisposed);
-				Assert.True(form.IsDisposed);
-				Assert.Equal("#endOfData#", File.ReadAllLines(lst).Last());
-				Properties.Settings.Default.Reload();
-				Assert.Equal(41, (int)Properties.Settings.Default["MaxResult"]);
-			}
-			finally
-			{
-				File.Delete(lst);
-			}
-		}
-
-		[Fact]
 		public void BrowseTreeListAndUpperDirectory()
 		{
 			Directory.CreateDirectory(P("empty", "inner"));
