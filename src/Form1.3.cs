@@ -124,9 +124,12 @@ namespace CatchFileII
             SetStripStatusLabel(3, "");
 
             // The Edit and View menus are rebuilt from shared item instances on every tab change.
-            // A ToolStripItem has one owner, so adding it to a list moves it there. The Tools menu
-            // is cleared as well, and then only the Options item is put back.
+            // A ToolStripItem has one owner, so adding it to a list moves it there (Mono's Add does
+            // not take it out of the old list: Find Word leaves Find and Replace here, and the
+            // Text tab puts it back). The Tools menu is cleared as well, and then only the Options
+            // item is put back.
             編集EToolStripMenuItem.DropDownItems.Clear();
+            検索置換SToolStripMenuItem.DropDownItems.Remove(文字検索NToolStripMenuItem);
             表示VToolStripMenuItem.DropDownItems.Clear();
             ツールTToolStripMenuItem.DropDownItems.Clear();
             ツールTToolStripMenuItem.DropDownItems.Add(オプションOToolStripMenuItem);
@@ -183,6 +186,7 @@ namespace CatchFileII
                 削除DToolStripMenuItem, toolStripSeparator11, すべて選択AToolStripMenuItem, toolStripSeparator12,
                 検索置換SToolStripMenuItem, フォントFToolStripMenuItem, 文字サイズSToolStripMenuItem, エンコードEToolStripMenuItem, 配置AToolStripMenuItem };
                 編集EToolStripMenuItem.DropDownItems.AddRange(ary2);
+                検索置換SToolStripMenuItem.DropDownItems.Insert(0, 文字検索NToolStripMenuItem);
                 var ary3 = new ToolStripItem[] { バー表示CToolStripMenuItem,
                 ファイルツリーFToolStripMenuItem, toolStripSeparator15, プロパティPToolStripMenuItem};
                 表示VToolStripMenuItem.DropDownItems.AddRange(ary3);

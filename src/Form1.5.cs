@@ -55,7 +55,7 @@ namespace CatchFileII
         {
             System.Text.Encoding retEnc;
             // Codes map to code pages: 1 EUC-JP 51932, 2 JIS 50220, 3 Latin-1 28591, 4 UTF-8
-            // 65001, and anything else Shift-JIS 932.
+            // 65001 without a byte order mark, and anything else Shift-JIS 932.
             switch (code) {
             // EUC Jに対応
             case 1:
@@ -71,7 +71,7 @@ namespace CatchFileII
                 break;
             // UTF-8 BOMなし
             case 4:
-                retEnc = System.Text.Encoding.GetEncoding(65001);
+                retEnc = new System.Text.UTF8Encoding(false);
                 break;
             // SJIS
             default:
@@ -936,8 +936,9 @@ namespace CatchFileII
             // テキストボックス
             else if (page == (TabPage) tabPage2 || page == (TabPage) tabPage4)
             {
-                // The hex page stays read-only for editing while editHex is 0.
+                // The hex page stays read-only for editing while editHex is 0; finding edits nothing.
                 if (page == (TabPage) tabPage2 && editHex == 0) {
+                    文字検索NToolStripMenuItem.Enabled = dataGridView1.Rows.Count > 0;
                     return ;
                 }
                 System.Windows.Forms.RichTextBox richTextBox = 

@@ -105,7 +105,10 @@ namespace CatchFileII
                     cell.Selected = false;
                 }
                 myForm.dataGridView1.MultiSelect = false;
-                this.editItem = string.Empty;
+                // Mono begins the edit of a double-clicked cell before this event: its old value
+                // is kept for CellValidating and CellEndEdit.
+                if (!myForm.dataGridView1.IsCurrentCellInEditMode)
+                    this.editItem = string.Empty;
                 this.orgPos = e.Location;
                 // A second press on the same cell stops the drag and only restores the scroll
                 // position.
@@ -440,19 +443,20 @@ namespace CatchFileII
                 editText = "00";
             }
             // Overwrite stores the edited value in the cell. Insert puts the old value back and
-            // splices the new byte in front of it.
+            // splices the new byte in front of it. The grid is rebuilt once the key or click that
+            // ended the edit is done: Mono then goes on with a cell the rebuild would remove.
             if (Form1.overWrite[0])
             {
                 myForm.dataGridView1[e.ColumnIndex, e.RowIndex].Value = editText;
                 this.editItem = string.Empty;
-                this.RecreateDataGridView(0, null, -1);
+                myForm.BeginInvoke(new MethodInvoker(delegate { this.RecreateDataGridView(0, null, -1); }));
             }
             else
             {
                 myForm.dataGridView1[e.ColumnIndex, e.RowIndex].Value = this.editItem;
                 this.editItem = string.Empty;
                 byte[] buffer = {Convert.ToByte(editText,16)};
-                this.RecreateDataGridView(0, buffer, 1);
+                myForm.BeginInvoke(new MethodInvoker(delegate { this.RecreateDataGridView(0, buffer, 1); }));
             }
         }
 
@@ -1111,6 +1115,12 @@ namespace CatchFileII
                 // text column.
                 charWidth =  (int)(myForm.label3.Width/16.0f); // for Hex_code Grid Col Width
             }
+            // Mono draws no cell text in a row lower than the font's line (less 4 pixels of the
+            // cell's own): the grid's font is made small enough for a line of the text column.
+            float fontHeight = Form1.m_font[2].GetHeight();
+            if (fontHeight > this.lineHeight - 4)
+                myForm.dataGridViewCellStyle1.Font = myForm.dataGridViewCellStyle2.Font
+                    = new Font(Form1.m_font[2].FontFamily, Form1.m_font[2].Size * (this.lineHeight - 4) / fontHeight, Form1.m_font[2].Style);
         }
 
         /// <summary>
@@ -1560,8 +1570,9 @@ namespace CatchFileII
 
         /// <summary>
         /// flags 0 overwrites the opened file after confirmation. Any other value asks for a target
-        /// through ExportViewData. Either way, the bytes written are exactly the non-empty grid
-        /// cells in order.
+        /// through ExportViewData. Either way, a cell still being edited is committed first, and
+        /// the bytes written are exactly the non-empty grid cells in order; the file is opened
+        /// only once all of them are read.
         /// </summary>
         public void ExportHexview(int flags)
         {
@@ -1595,19 +1606,17 @@ namespace CatchFileII
                 return;
             }
             }
+            myForm.dataGridView1.EndEdit();
+            Application.DoEvents();     // the rebuild that ends the edit
             try
             {
-                // FileMode.Create truncates an existing file, so the written content replaces it
-                // completely.
-                FileStream fs = new FileStream(strFileName, FileMode.Create, 
-                                                        FileAccess.Write, FileShare.Write);
                 myForm.GetTextEncoding(Form1.charEncode[0]);
                 List<byte> scrapBuff = new List<byte>();
                 for (int i = 0; i < myForm.dataGridView1.RowCount; i++)
                 {
                     for (int j = 0; j < myForm.dataGridView1.ColumnCount; j++)
                     {
-                        if ((string)myForm.dataGridView1[j, i].Value == string.Empty)
+                        if (string.IsNullOrEmpty((string)myForm.dataGridView1[j, i].Value))
                         {
                             continue;
                         }
@@ -1620,6 +1629,10 @@ namespace CatchFileII
                     buffer[i] = scrapBuff[i];
                 }
                 scrapBuff.Clear();
+                // FileMode.Create truncates an existing file, so the written content replaces it
+                // completely.
+                FileStream fs = new FileStream(strFileName, FileMode.Create, 
+                                                        FileAccess.Write, FileShare.Write);
                 fs.Write(buffer, 0, buffer.Length);
                 fs.Close();
                 string targetView = Form1.org_lang == 1 ? "HexCode" : "16進コード";
@@ -1628,8 +1641,9 @@ namespace CatchFileII
                                    string.Format("Successfully exported '{0}' view to {1}.", targetView, strFileName)}
                               );
             }
-            catch (Exception)
+            catch (Exception e)
             {
+                myForm.Invoke(new CatchFileII.Form1.DemoDelegate(myForm.demoDelegate2), new object[]{1, e.Message});
             }
         }
 

@@ -99,6 +99,9 @@ namespace CatchFileII.Tests
 			Assert.Equal("00000010", grid.Rows[1].HeaderCell.Value);
 			Assert.Equal(new[] { "67", "68", "69", "6A", "00", "0A", "" }, Enumerable.Range(0, 7).Select(c => grid[c, 1].Value));
 			Assert.Equal(new[] { "0123456789abcdef", "ghij.." }, HexLines);
+			// Mono draws a cell's text only when a line of its font fits the row, less 4 pixels
+			Assert.True(grid.RowsDefaultCellStyle.Font.GetHeight() <= grid.RowTemplate.Height - 4);
+			Assert.True(grid.RowHeadersDefaultCellStyle.Font.GetHeight() <= grid.RowTemplate.Height - 2);
 		}
 
 		[Fact]
@@ -112,8 +115,11 @@ namespace CatchFileII.Tests
 			Ui.Field<TextBox>(dlg, "textBox2").Text = "dog";
 			Ui.Field<Button>(dlg, "button4").PerformClick();
 			dlg.Close();
+			// in UTF-8, as Edit > Encode sets it: saved with no byte order mark
+			Form1.charEncode[1] = 4;
 			Menu("上書保存SToolStripMenuItem_Click");
-			Assert.StartsWith("one dog\ntwo dogs\n", File.ReadAllText(path));
+			Form1.charEncode[1] = 0;
+			Assert.StartsWith("one dog\ntwo dogs\n", Encoding.ASCII.GetString(File.ReadAllBytes(path)));
 		}
 
 		[Fact]
@@ -197,7 +203,12 @@ namespace CatchFileII.Tests
 		public void HexFindSelectsTheFoundBytes()
 		{
 			Drop(Make("d.bin", "0123456789abcdefxyzFOUNDxyz"));
-			Menu("文字検索NToolStripMenuItem_Click");
+			// Edit > Find Word, shown in the Edit menu of the read-only hex view
+			Menu("編集EToolStripMenuItem_Click");
+			var find = Ui.Field<ToolStripMenuItem>(form, "文字検索NToolStripMenuItem");
+			Assert.Same(Ui.Field<ToolStripMenuItem>(form, "編集EToolStripMenuItem").DropDown, find.GetCurrentParent());
+			Assert.True(find.Enabled);
+			find.PerformClick();
 			var dlg = Ui.Field<FindDlg1>(form, "findDlg1");
 			Ui.Field<TextBox>(dlg, "textBox1").Text = "FOUND";
 			Ui.Field<Button>(dlg, "button1").PerformClick();
@@ -224,7 +235,8 @@ namespace CatchFileII.Tests
 		[Fact]
 		public void EditedHexBytesAreWhatSaveWrites()
 		{
-			string path = Make("d.bin", "abcd");
+			// two rows, so that Enter below has a row to move to
+			string path = Make("d.bin", "abcdefghijklmnopq");
 			Drop(path);
 			// Tool > Option's hex editing
 			Form1.editHex = 1;
@@ -240,9 +252,25 @@ namespace CatchFileII.Tests
 			Form1.overWrite[0] = false;
 			form.richTextBox2.Select(2, 0);
 			Ui.Call(Ui.Field<HexCodeView>(form, "hexCodeView"), "richTextBox2_KeyPress", form.richTextBox2, new KeyPressEventArgs('Z'));
-			Assert.Equal("aAZcd", HexLines[0]);
+			Assert.Equal("aAZcdefghijklmno", HexLines[0]);
+			// a double-clicked cell: Mono begins the edit before CellMouseDown; Enter commits the
+			// first two digits typed, inserted before the cell
+			var hex = Ui.Field<HexCodeView>(form, "hexCodeView");
+			grid.CurrentCell = grid[0, 0];
+			grid.BeginEdit(true);
+			var click = new MouseEventArgs(MouseButtons.Left, 2, 5, 5, 0);
+			Ui.Call(hex, "dataGridView1_MouseDown", grid, click);
+			Ui.Call(hex, "dataGridView1_CellMouseDown", grid, new DataGridViewCellMouseEventArgs(0, 0, 5, 5, click));
+			grid.EditingControl.Text = "425";
+			Ui.Call(grid, "ProcessEnterKey", Keys.Enter);
+			Application.DoEvents();
+			Assert.Equal("BaAZcdefghijklmn", HexLines[0]);
 			Menu("上書保存SToolStripMenuItem_Click");
-			Assert.Equal("aAZcd", File.ReadAllText(path));
+			Assert.Equal("BaAZcdefghijklmnopq", File.ReadAllText(path));
+			// a cell that holds no byte: the file stays as it was
+			grid[0, 0].Value = "5AB";
+			Menu("上書保存SToolStripMenuItem_Click");
+			Assert.Equal("BaAZcdefghijklmnopq", File.ReadAllText(path));
 		}
 
 		[Fact]
