@@ -27,6 +27,7 @@ namespace CatchFileII
         private bool inputText;
         private bool mouseDwn;
         private string editItem;
+        private Font gridFont;          // the grid's font, lower than the view's (SetHexcodeViewLayout)
         private Point orgCell;
         private Point orgPos;
         private Point currentCell;
@@ -1116,11 +1117,16 @@ namespace CatchFileII
                 charWidth =  (int)(myForm.label3.Width/16.0f); // for Hex_code Grid Col Width
             }
             // Mono draws no cell text in a row lower than the font's line (less 4 pixels of the
-            // cell's own): the grid's font is made small enough for a line of the text column.
+            // cell's own): the grid's font is made small enough for a line of the text column,
+            // once for each font of the view.
             float fontHeight = Form1.m_font[2].GetHeight();
             if (fontHeight > this.lineHeight - 4)
-                myForm.dataGridViewCellStyle1.Font = myForm.dataGridViewCellStyle2.Font
-                    = new Font(Form1.m_font[2].FontFamily, Form1.m_font[2].Size * (this.lineHeight - 4) / fontHeight, Form1.m_font[2].Style);
+            {
+                float size = Form1.m_font[2].Size * (this.lineHeight - 4) / fontHeight;
+                if (gridFont == null || gridFont.Size != size || gridFont.Name != Form1.m_font[2].Name || gridFont.Style != Form1.m_font[2].Style)
+                    gridFont = new Font(Form1.m_font[2].Name, size, Form1.m_font[2].Style);
+                myForm.dataGridViewCellStyle1.Font = myForm.dataGridViewCellStyle2.Font = gridFont;
+            }
         }
 
         /// <summary>

@@ -60,11 +60,12 @@ namespace CatchFileII.Tests
 			return Listed().OrderBy(x => x).ToArray();
 		}
 
-		/// <summary>Clicks the tree node of a path.</summary>
+		/// <summary>Clicks the tree node of a path, then waits for the update it may start.</summary>
 		void Click(string path)
 		{
 			var tv = form.treeView1;
 			Ui.Call(tv, "treeView1_NodeMouseClick", tv, new TreeNodeMouseClickEventArgs(tv.GetItemId(path), MouseButtons.Left, 1, 0, 0));
+			Until(() => Form1.currentThread == null || !Form1.currentThread.IsAlive);
 		}
 
 		/// <summary>Clicks list rows (none: the empty space below them).</summary>

@@ -190,7 +190,7 @@ namespace CatchFileII.Tests
 			Form1 form = null;
 			try
 			{
-				form = Ui.Open();
+				form = Ui.Open(2);
 				Assert.True(Nmz.Wait(() => Form1.searchmode == 2 && Form1.totalfiles[0] == 12));
 			}
 			finally

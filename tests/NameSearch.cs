@@ -301,7 +301,7 @@ namespace CatchFileII.Tests
 			var before = Form1.currentThread;
 			try
 			{
-				form = Ui.Open();
+				form = Ui.Open(1);
 			}
 			finally
 			{

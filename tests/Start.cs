@@ -12,8 +12,11 @@ namespace CatchFileII.Tests
 	/// <summary>Helpers for driving the real Form1 as its menus do.</summary>
 	static class Ui
 	{
-		public static Form1 Open()
+		/// <summary>A new main window. importMode is the setting read at start (1 loads the saved
+		/// list, 2 the index); an earlier test's exit may have saved another.</summary>
+		public static Form1 Open(int importMode = 0)
 		{
+			Properties.Settings.Default["ImportMode"] = importMode;
 			var form = new Form1();
 			form.Show();
 			Application.DoEvents();
