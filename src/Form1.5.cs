@@ -936,9 +936,12 @@ namespace CatchFileII
             // テキストボックス
             else if (page == (TabPage) tabPage2 || page == (TabPage) tabPage4)
             {
-                // The hex page stays read-only for editing while editHex is 0; finding edits nothing.
-                if (page == (TabPage) tabPage2 && editHex == 0) {
+                // 16進ダンプビュー: finding edits nothing, so it is offered even while read-only
+                if (page == (TabPage) tabPage2) {
                     文字検索NToolStripMenuItem.Enabled = dataGridView1.Rows.Count > 0;
+                }
+                // The hex page stays read-only for editing while editHex is 0.
+                if (page == (TabPage) tabPage2 && editHex == 0) {
                     return ;
                 }
                 System.Windows.Forms.RichTextBox richTextBox = 
@@ -979,13 +982,6 @@ namespace CatchFileII
                 {
                     検索置換SToolStripMenuItem.Enabled = true;
                     文字検索NToolStripMenuItem.Enabled = true;
-                }
-                // 16進ダンプビュー
-                else
-                {
-                    if (dataGridView1.Rows.Count > 0) { 
-                        文字検索NToolStripMenuItem.Enabled = true;
-                    }
                 }
             } 
             // ブラウザビュー

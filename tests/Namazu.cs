@@ -184,7 +184,6 @@ namespace CatchFileII.Tests
 		[Fact]
 		public void OpenIndexAtStartWhenImportModeIs2()
 		{
-			Properties.Settings.Default["ImportMode"] = 2;
 			Properties.Settings.Default["NMZIndex"] = Nmz.Index;
 			Properties.Settings.Default.Save();
 			Form1 form = null;

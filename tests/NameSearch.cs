@@ -296,7 +296,6 @@ namespace CatchFileII.Tests
 			string lst = P("start.lst");
 			File.WriteAllLines(lst, new[] { "#rootDir#" + root, "#" + P("sub1") + "#", "c.txt", "##", "#endOfData#" });
 			var settings = Properties.Settings.Default;
-			settings["ImportMode"] = 1;
 			settings["FileList"] = lst;
 			var before = Form1.currentThread;
 			try

@@ -251,11 +251,11 @@ namespace CatchFileII.Tests
 			// insert a typed character before the third byte
 			Form1.overWrite[0] = false;
 			form.richTextBox2.Select(2, 0);
-			Ui.Call(Ui.Field<HexCodeView>(form, "hexCodeView"), "richTextBox2_KeyPress", form.richTextBox2, new KeyPressEventArgs('Z'));
+			var hex = Ui.Field<HexCodeView>(form, "hexCodeView");
+			Ui.Call(hex, "richTextBox2_KeyPress", form.richTextBox2, new KeyPressEventArgs('Z'));
 			Assert.Equal("aAZcdefghijklmno", HexLines[0]);
 			// a double-clicked cell: Mono begins the edit before CellMouseDown; Enter commits the
 			// first two digits typed, inserted before the cell
-			var hex = Ui.Field<HexCodeView>(form, "hexCodeView");
 			grid.CurrentCell = grid[0, 0];
 			grid.BeginEdit(true);
 			var click = new MouseEventArgs(MouseButtons.Left, 2, 5, 5, 0);
