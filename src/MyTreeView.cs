@@ -292,12 +292,12 @@ namespace CatchFileII
 
     // Drag&Dropの一部 Dragが作動しなくなったらここへ
     // Enter Drag donor's node (ListView1) into treeView1's node.
-    // A drag from this tree keeps its selection: Mono's TreeView goes on handling the mouse moves
-    // of that drag and fails on an empty selection.
+    // Under Mono a drag from this tree keeps its selection: Mono's TreeView goes on handling the
+    // mouse moves of that drag and fails on an empty selection.
     private void treeView1_DragLeave( object sender, EventArgs e )
     {
         EraseDragImage();
-        if( Form1.dragsrc != 1 ){
+        if( Form1.dragsrc != 1 || Environment.OSVersion.Platform == PlatformID.Win32NT ){
           SelectedNode = null;
         }
     }
@@ -1015,6 +1015,11 @@ namespace CatchFileII
           else if( Directory.Exists( GetItemPath( this_id ) ) == false ){
             SelectedNode = null; // カーソルはDrop不能の形にする
             dragok = false;
+          }
+          // Under Mono a drag from this tree keeps a selection (see treeView1_DragLeave): the
+          // refused node stays selected.
+          if( dragok == false && Form1.dragsrc == 1 && Environment.OSVersion.Platform != PlatformID.Win32NT ){
+            SelectedNode = this_id;
           }
           if( dragok ){
             e.Effect = dndEffect;

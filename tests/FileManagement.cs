@@ -108,12 +108,15 @@ namespace CatchFileII.Tests
 			return form.listView1.PointToScreen(new Point(b.X + 30, b.Y + b.Height / 2));
 		}
 
-		/// <summary>Drags with the mouse (xdotool) from one screen point to another, holding key
-		/// from the start of the drag, in small steps as a hand does.</summary>
-		void Drag(Point from, Point to, string key)
+		/// <summary>Drags with the mouse (xdotool) from one screen point to another, by way of
+		/// another point if given, holding key from the start of the drag, in small steps as a hand
+		/// does.</summary>
+		void Drag(Point from, Point to, string key, Point? via = null)
 		{
-			string steps = string.Concat(Enumerable.Range(1, 20).Select(i => string.Format(" mousemove {0} {1} sleep 0.03",
-				from.X + 15 + (to.X - from.X - 15) * i / 20, from.Y + 3 + (to.Y - from.Y - 3) * i / 20)));
+			Point a = new Point(from.X + 15, from.Y + 3), b = via ?? a;
+			string steps = string.Concat(Enumerable.Range(1, 40).Select(i => string.Format(" mousemove {0} {1} sleep 0.03",
+				i <= 20 ? a.X + (b.X - a.X) * i / 20 : b.X + (to.X - b.X) * (i - 20) / 20,
+				i <= 20 ? a.Y + (b.Y - a.Y) * i / 20 : b.Y + (to.Y - b.Y) * (i - 20) / 20)));
 			var xdo = Process.Start("xdotool", string.Format("mousemove {0} {1} sleep 0.2 mousedown 1 sleep 0.2 mousemove {2} {3} sleep 0.2 keydown {4}"
 				+ "{5} sleep 0.3 mouseup 1 sleep 0.2 keyup {4}", from.X, from.Y, from.X + 15, from.Y + 3, key, steps));
 			// the window goes on handling the mouse meanwhile
@@ -237,8 +240,10 @@ namespace CatchFileII.Tests
 			DoubleClick(P("sub1"));
 			DoubleClick(P("sub2"));
 
-			// a file of the tree dropped on the list (showing sub2) with Shift: moved
-			Drag(Node(P("sub1", "c.txt")), form.listView1.PointToScreen(new Point(200, form.listView1.ClientSize.Height - 20)), "shift");
+			// a file of the tree dropped on the list (showing sub2) with Shift, crossing another
+			// file's node on the way, as a hand does (there the tree refuses the drop): moved
+			Point file = Node(P("sub2", "e.dat"));
+			Drag(Node(P("sub1", "c.txt")), new Point(form.listView1.PointToScreen(new Point(200, 0)).X, file.Y), "shift", file);
 			Assert.Equal(new[] { "deep" }, Disk("sub1"));
 			Assert.Equal(new[] { "c.txt", "e.dat" }, Disk("sub2"));
 			Assert.Equal(new[] { "c.txt", "e.dat" }, Sorted());
