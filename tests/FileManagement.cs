@@ -113,10 +113,14 @@ namespace CatchFileII.Tests
 		/// does.</summary>
 		void Drag(Point from, Point to, string key, Point? via = null)
 		{
-			Point a = new Point(from.X + 15, from.Y + 3), b = via ?? a;
-			string steps = string.Concat(Enumerable.Range(1, 40).Select(i => string.Format(" mousemove {0} {1} sleep 0.03",
-				i <= 20 ? a.X + (b.X - a.X) * i / 20 : b.X + (to.X - b.X) * (i - 20) / 20,
-				i <= 20 ? a.Y + (b.Y - a.Y) * i / 20 : b.Y + (to.Y - b.Y) * (i - 20) / 20)));
+			Point a = new Point(from.X + 15, from.Y + 3);
+			string steps = string.Empty;
+			foreach (Point b in via == null ? new[] { to } : new[] { via.Value, to })
+			{
+				steps += string.Concat(Enumerable.Range(1, 20).Select(i => string.Format(" mousemove {0} {1} sleep 0.03",
+					a.X + (b.X - a.X) * i / 20, a.Y + (b.Y - a.Y) * i / 20)));
+				a = b;
+			}
 			var xdo = Process.Start("xdotool", string.Format("mousemove {0} {1} sleep 0.2 mousedown 1 sleep 0.2 mousemove {2} {3} sleep 0.2 keydown {4}"
 				+ "{5} sleep 0.3 mouseup 1 sleep 0.2 keyup {4}", from.X, from.Y, from.X + 15, from.Y + 3, key, steps));
 			// the window goes on handling the mouse meanwhile
