@@ -8,6 +8,7 @@ using System.Drawing.Drawing2D;
 using System.Drawing.Imaging;
 using System.IO;
 using System.IO.Compression;
+using System.Reflection;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading;
@@ -1861,6 +1862,15 @@ namespace CatchFileII
             this.DoDragDrop(data, DragDropEffects.All);
             
             // Runs once the drag ends, whether by drop or cancel.
+            // Mono's ListView keeps the item pressed for the drag until its own mouse-up, which the
+            // drop target took: the next press would focus that item by its old (maybe gone) index.
+            if (Environment.OSVersion.Platform != PlatformID.Win32NT)
+            {
+                object items = typeof(ListView).GetField("item_control",
+                    BindingFlags.Instance | BindingFlags.NonPublic).GetValue(this);
+                items.GetType().GetMethod("ResetMouseState",
+                    BindingFlags.Instance | BindingFlags.NonPublic).Invoke(items, null);
+            }
             Form1.dragsrc = 0;
             this.EraseDragImage();
             form.treeView1.EraseDragImage();

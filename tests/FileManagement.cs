@@ -241,6 +241,18 @@ namespace CatchFileII.Tests
 		public void DragAndDropMovesWithShiftAndCopiesWithCtrl()
 		{
 			OpenFolder("*");
+			// the list's last row, a file, dropped on a tree folder with Shift: moved; a press in the
+			// list's empty space and a click on a tree node afterwards leave the program running (an
+			// exception there began the exit, whose save prompt is answered No)
+			dialogs.Reply = text => DialogResult.No;
+			Drag(Row("a.txt"), Node(P("sub1")), "shift");
+			Point empty = form.listView1.PointToScreen(new Point(200, form.listView1.ClientSize.Height / 2)), node = Node(P("sub2"));
+			var xdo = Process.Start("xdotool", string.Format("mousemove {0} {1} click 1 sleep 0.5 mousemove {2} {3} click 1", empty.X, empty.Y, node.X, node.Y));
+			Until(() => xdo.HasExited);
+			Until(() => false, 500);
+			Assert.Empty(dialogs.Messages);
+			Assert.Equal(new[] { "a.txt", "c.txt", "deep" }, Disk("sub1"));
+			Assert.Equal(new[] { "a.txt", "c.txt", "deep" }, Sorted());
 			DoubleClick(P("sub1"));
 			DoubleClick(P("sub2"));
 
@@ -248,26 +260,26 @@ namespace CatchFileII.Tests
 			// file's node on the way, as a hand does (there the tree refuses the drop): moved
 			Point file = Node(P("sub2", "e.dat"));
 			Drag(Node(P("sub1", "c.txt")), new Point(form.listView1.PointToScreen(new Point(200, 0)).X, file.Y), "shift", file);
-			Assert.Equal(new[] { "deep" }, Disk("sub1"));
+			Assert.Equal(new[] { "a.txt", "deep" }, Disk("sub1"));
 			Assert.Equal(new[] { "c.txt", "e.dat" }, Disk("sub2"));
 			Assert.Equal(new[] { "c.txt", "e.dat" }, Sorted());
-			Assert.Equal(new[] { "deep" }, Children(P("sub1")));
-			Assert.Equal("=a.txt,b.log;/sub1=;/sub1/deep=d.txt;/sub2=c.txt,e.dat", Map(0));
+			Assert.Equal(new[] { "a.txt", "deep" }, Children(P("sub1")));
+			Assert.Equal("=b.log;/sub1=a.txt;/sub1/deep=d.txt;/sub2=c.txt,e.dat", Map(0));
 
 			// a file of the list dropped on a tree folder with Ctrl: copied
 			Drag(Row("e.dat"), Node(P("sub1")), "ctrl");
-			Assert.Equal(new[] { "deep", "e.dat" }, Disk("sub1"));
+			Assert.Equal(new[] { "a.txt", "deep", "e.dat" }, Disk("sub1"));
 			Assert.Equal(new[] { "c.txt", "e.dat" }, Disk("sub2"));
-			Assert.Equal(new[] { "deep", "e.dat" }, Children(P("sub1")));
-			Assert.Equal("=a.txt,b.log;/sub1=e.dat;/sub1/deep=d.txt;/sub2=c.txt,e.dat", Map(0));
+			Assert.Equal(new[] { "a.txt", "deep", "e.dat" }, Children(P("sub1")));
+			Assert.Equal("=b.log;/sub1=a.txt,e.dat;/sub1/deep=d.txt;/sub2=c.txt,e.dat", Map(0));
 			Assert.EndsWith("(6)", form.treeView1.GetRootNode().Text);
 
 			// a folder of the tree dropped on another with Shift: moved with its index
 			Drag(Node(P("sub1")), Node(P("sub2")), "shift");
 			Assert.False(Directory.Exists(P("sub1")));
 			Assert.Equal(new[] { "d.txt" }, Disk("sub2", "sub1", "deep"));
-			Assert.Equal("=a.txt,b.log;/sub2=c.txt,e.dat;/sub2/sub1=e.dat;/sub2/sub1/deep=d.txt", Map(0));
-			Assert.Equal(new[] { "a.txt", "b.log", "sub2" }, Children(root));
+			Assert.Equal("=b.log;/sub2=c.txt,e.dat;/sub2/sub1=a.txt,e.dat;/sub2/sub1/deep=d.txt", Map(0));
+			Assert.Equal(new[] { "b.log", "sub2" }, Children(root));
 			Assert.Contains("sub1", Children(P("sub2")));
 		}
 
