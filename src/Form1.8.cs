@@ -26,6 +26,8 @@ namespace CatchFileII
             newThread[1] = null;
             newThread[1] = new Thread(new ThreadStart(WaitThreadProc));
             newThread[1].Start();
+            // Mono may lose an Interrupt that comes before the thread sleeps: it is let park first.
+            while ((newThread[1].ThreadState & ThreadState.WaitSleepJoin) == 0) Thread.Sleep(1);
         }
 
         /// <summary>
@@ -367,6 +369,8 @@ namespace CatchFileII
             newThread[1] = null;
             newThread[1] = new Thread(new ThreadStart(WaitThreadProc));
             newThread[1].Start();
+            // Mono may lose an Interrupt that comes before the thread sleeps: it is let park first.
+            while ((newThread[1].ThreadState & ThreadState.WaitSleepJoin) == 0) Thread.Sleep(1);
         }
         /// <summary>
         /// Worker that parks in an infinite sleep until another thread calls Interrupt. The
