@@ -412,6 +412,10 @@ namespace CatchFileII
         {
             if (Form1.searchmode != 1)
                 return;
+            // Mono raises ItemDrag again from the mouse moves it handles during a drag; a second
+            // start would end the drag's state (dragsrc, the ghost bitmap) under the first.
+            if (Form1.dragsrc != 0)
+                return;
             StartDrag((ListViewItem)e.Item);
         }
 

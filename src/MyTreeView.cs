@@ -243,6 +243,8 @@ namespace CatchFileII
     //   DoDragDrop()
     private void treeView1_ItemDrag( object sender, ItemDragEventArgs e )
     {
+      // A drag already running ignores it (see listView1_ItemDrag).
+      if( Form1.dragsrc != 0 ) return;
       StartDrag( (TreeNode) e.Item );
     }
 
