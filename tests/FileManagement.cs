@@ -121,9 +121,14 @@ namespace CatchFileII.Tests
 					a.X + (b.X - a.X) * i / 20, a.Y + (b.Y - a.Y) * i / 20)));
 				a = b;
 			}
-			var xdo = Process.Start("xdotool", string.Format("mousemove {0} {1} sleep 0.2 mousedown 1 sleep 0.2 mousemove {2} {3} sleep 0.2 keydown {4}"
+			Xdo(string.Format("mousemove {0} {1} sleep 0.2 mousedown 1 sleep 0.2 mousemove {2} {3} sleep 0.2 keydown {4}"
 				+ "{5} sleep 0.3 mouseup 1 sleep 0.2 keyup {4}", from.X, from.Y, from.X + 15, from.Y + 3, key, steps));
-			// the window goes on handling the mouse meanwhile
+		}
+
+		/// <summary>Runs xdotool with these commands; the window goes on handling the mouse meanwhile.</summary>
+		void Xdo(string commands)
+		{
+			var xdo = Process.Start("xdotool", commands);
 			Until(() => xdo.HasExited);
 			Until(() => false, 500);
 		}
@@ -247,9 +252,7 @@ namespace CatchFileII.Tests
 			dialogs.Reply = text => DialogResult.No;
 			Drag(Row("a.txt"), Node(P("sub1")), "shift");
 			Point empty = form.listView1.PointToScreen(new Point(200, form.listView1.ClientSize.Height / 2)), node = Node(P("sub2"));
-			var xdo = Process.Start("xdotool", string.Format("mousemove {0} {1} click 1 sleep 0.5 mousemove {2} {3} click 1", empty.X, empty.Y, node.X, node.Y));
-			Until(() => xdo.HasExited);
-			Until(() => false, 500);
+			Xdo(string.Format("mousemove {0} {1} click 1 sleep 0.5 mousemove {2} {3} click 1", empty.X, empty.Y, node.X, node.Y));
 			Assert.Empty(dialogs.Messages);
 			Assert.Equal(new[] { "a.txt", "c.txt", "deep" }, Disk("sub1"));
 			Assert.Equal(new[] { "a.txt", "c.txt", "deep" }, Sorted());
