@@ -3215,6 +3215,7 @@ namespace CatchFileII
 			this.Resize += new System.EventHandler(this.Form1_Resize);
 			this.toolStripPanel1.ResumeLayout(false);
 			this.toolStripPanel1.PerformLayout();
+			((System.ComponentModel.ISupportInitialize)(this.watcher)).EndInit();
 			this.menuStrip1.ResumeLayout(false);
 			this.menuStrip1.PerformLayout();
 			this.toolStrip1.ResumeLayout(false);
