@@ -110,8 +110,13 @@ namespace CatchFileII
             {
                 return;
             }
-            // GetParent returns null at a drive root, so FullName would throw there.
-            targetDir = Directory.GetParent(searchDir).FullName;
+            // GetParent returns null at a drive root, so there is no parent folder to open there.
+            DirectoryInfo parent = Directory.GetParent(searchDir);
+            if (parent == null)
+            {
+                return;
+            }
+            targetDir = parent.FullName;
             searchtype = 4;
             StartSearchFile();
         }
