@@ -315,6 +315,12 @@ namespace CatchFileII
                 // The kill state is released on the UI thread so the menus become usable again.
                 Invoke(unenableKillDelegate);
             }
+            catch (Exception ex)
+            {
+                DemoDelegate demoDelegate1 = this.demoDelegate2;
+                Invoke(demoDelegate1, 1, ex.Message);
+                Invoke(unenableKillDelegate);
+            }
         }
 
         /**************************************************************
