@@ -296,7 +296,7 @@ namespace CatchFileII
 		public void SetDragImage( Image[] img, Rectangle[] rect, string[] text, int indent, Font font )
 		{
 			// Keyed by row Y so items are drawn top to bottom; a duplicate Y is keyed as Y +
-			// index, which keeps it in but can collide with another row's Y.
+			// index, moved on to the next free key when that key is already taken.
 			SortedList<int, int>	slist = new SortedList<int, int>();
 			int	maxWidth = 0, minX, minY, maxX, maxY;
 			minY = minX = maxY = maxX = maxWidth = 0;
@@ -312,7 +312,11 @@ namespace CatchFileII
 				maxX = ( maxX < rect[index].X ) ? rect[index].X : maxX;
 				maxWidth = ( maxWidth < rect[index].Width ) ? rect[index].Width : maxWidth;
 				if( !slist.ContainsKey( rect[index].Y ) ) slist.Add( rect[index].Y, index );
-				else slist.Add( rect[index].Y + index, index );
+				else {
+					int key = rect[index].Y + index;
+					while( slist.ContainsKey( key ) ) key++;
+					slist.Add( key, index );
+				}
 			}
 
 			int[]		toarray = new int[rect.Length];
