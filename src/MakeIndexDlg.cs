@@ -208,7 +208,15 @@ namespace CatchFileII
                     if (!exist)
                     {
                         MessageBox.Show(datav, "", MessageBoxButtons.OK, MessageBoxIcon.Information);
-                        Directory.CreateDirectory(comboBox2.Text);
+                        try
+                        {
+                            Directory.CreateDirectory(comboBox2.Text);
+                        }
+                        catch (Exception ex)
+                        {
+                            MessageBox.Show(ex.Message, Form1.org_lang == 1 ? "Error" : "エラー", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                            DialogResult = DialogResult.Cancel;
+                        }
                     }
                 }
             }
@@ -276,7 +284,7 @@ namespace CatchFileII
             comboText2 = length > 1 ? comboBox2_choices[1] : comboBox2_choices[0];
             
             /* set mkselall value */
-            if (Form1.preferences[7].Contains("--all") || Form1.preferences[7].Contains("-a"))
+            if (Array.IndexOf(Form1.preferences[7].Split(' '), "--all") >= 0 || Array.IndexOf(Form1.preferences[7].Split(' '), "-a") >= 0)
                 selectall = true;
             else
                 selectall = false;
