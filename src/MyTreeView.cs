@@ -298,7 +298,9 @@ namespace CatchFileII
     // mouse moves of that drag and fails on an empty selection.
     private void treeView1_DragLeave( object sender, EventArgs e )
     {
-        EraseDragImage();
+        if( Form1.dragsrc != 0 ){
+          EraseDragImage();
+        }
         if( Form1.dragsrc != 1 || Environment.OSVersion.Platform == PlatformID.Win32NT ){
           SelectedNode = null;
         }
@@ -1202,7 +1204,10 @@ namespace CatchFileII
         System.Windows.Forms.MessageBox.Show( msg, ( Form1.org_lang == 1 ) ? "Error" : "エラー",
                                               System.Windows.Forms.MessageBoxButtons.OK,
                                               System.Windows.Forms.MessageBoxIcon.Hand );
+        Form1.dragsrc = 0;
+        Form1.dragsrcDir = string.Empty;
         Form1.skipchange = false;
+        form.Invoke( form.startWatcherDelegate, new object[]{ Form1.currentDir } );
         return;
       }
 
@@ -1221,7 +1226,6 @@ namespace CatchFileII
       // この地点で送り先の親ディレクトリを呼びだしてリストを作成しておく
       // if new folder wasn't existing in filelist, 
       // register at this point for using from new folder.
-      List<string>[] listvalues = form.sortedFileList.GetValues( Form1.filemode );
       // The target folder gets an entry in the file list first, so that nodes added below find a
       // list to update.
       if( form.sortedFileList.ContainsKey( Form1.filemode, dstdir ) == false ){
@@ -1388,10 +1392,9 @@ namespace CatchFileII
                     dstTn.Collapse();
                   }
 
-                  // The index is read from listvalues taken before the loop, so it assumes the
-                  // file list has not gained a key in front of dstpath since then.
+                  // The index and the values are both read from the current file list.
                   int index = form.sortedFileList.IndexOfKey( Form1.filemode, dstpath );
-                  List<string> list = listvalues[index];
+                  List<string> list = form.sortedFileList.GetValues( Form1.filemode )[index];
                   bool viewUpdate = false;
                   string tgtdir = Form1.currentDir;
                   if( tgtdir.Equals( dstpath ) || tgtdir.Contains( form.GetFolderWithSep( dstpath ) ) ){
@@ -1483,8 +1486,7 @@ namespace CatchFileII
       Form1.dragsrc = 0;
       Form1.dragsrcDir = string.Empty;
       Form1.skipchange = false;
-      // The watcher is started again only on the normal exit; the early return above leaves it
-      // stopped.
+      // The watcher is started again here and on the early return above.
       form.Invoke( form.startWatcherDelegate, new object[]{ Form1.currentDir } );
     }
 
@@ -2149,9 +2151,9 @@ namespace CatchFileII
       for( int i = 0; i < maxCount; i++ ){
         List<string> list = new List<string>();
         for( int j = 0; j < expandlist[i].Count; j++ ){
-          // The test checks the whole list for the separator form rather than entry j, so either
-          // every entry is kept or the list ends up empty.
-          if( expandlist[i].Contains( dirname_sep ) ){
+          // Entries below the folder (containing its separator form) are dropped; the rest are
+          // kept.
+          if( expandlist[i][j].Contains( dirname_sep ) == false ){
             list.Add( expandlist[i][j] );
         } }
         expandlist.SetValue( list, i );
@@ -2623,9 +2625,8 @@ namespace CatchFileII
 
       // Nodeを追加
       if( index == 0 ){ // アイテム新規登録
-        // The lookup key is m_dir joined with nodetitle, while the node is keyed by m_dir alone,
-        // so this check matches a different key from the one added below.
-        TreeNode xnode = GetItemId( Path.Combine( m_dir, nodetitle ) );
+        // The lookup key is m_dir, the same key the node is added with below.
+        TreeNode xnode = GetItemId( m_dir );
         if( xnode != null ){
           return; // 既にNodeが存在していたら作成の必要はない。
         }
