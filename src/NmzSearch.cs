@@ -116,7 +116,7 @@ namespace CatchFileII {
             string execfile = "namazu.exe";
             // Caps the number of hits namazu.exe returns for one run at 10000.
             string fileoption = "--max=10000 ";
-            string option = fileoption + str + " " + sorttype + query + Form1.targetDir;
+            string option = fileoption + str + " " + sorttype + query + "\"" + EscapeArgument(Form1.targetDir) + "\"";
             // The count option "-c" uses redirect mode 2, every other option uses mode 1; callers
             // that read Form1.cmd_output[0] as a hit count rely on "-c" being passed.
             int redirectmode = (str.Equals("-c")) ? 2 : 1;
@@ -177,6 +177,14 @@ namespace CatchFileII {
             List<string> term = new List<string>();
             string folder = f1.GetFolderWithSep(Form1.targetDir);
             string filename = folder + "NMZ.w";
+            if(!File.Exists(filename)) {
+                string message = (Form1.org_lang == 1) ?
+                    "No keywords file (NMZ.w) exists" :
+                    "キーワードファイル(NMZ.w)が見当たりません。";
+                MessageBox.Show(message, (Form1.org_lang == 1) ? "Error" : "エラー", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                hitnum = -1;
+                return;
+            }
             // NMZ.w is read with code page 51932, the EUC-JP encoding, which must match how the
             // index file was written.
             StreamReader rawIndex = new StreamReader(filename, Encoding.GetEncoding(51932));

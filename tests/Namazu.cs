@@ -18,21 +18,28 @@ namespace CatchFileII.Tests
 	{
 		public static readonly string Root = Path.Combine(Path.GetTempPath(), "nmz" + Guid.NewGuid().ToString("N").Substring(0, 8));
 		public static readonly string Data = Path.Combine(Root, "data");
-		public static readonly string Index = Path.Combine(Root, "idx");
+		// with a space, as folder names often have: namazu must get it as one argument
+		public static readonly string Index = Path.Combine(Root, "nmz idx");
 
 		static Nmz()
 		{
 			// a0-a9 hold apple and banana; sub/ holds the two derivatives of apple, both with cherry
 			Directory.CreateDirectory(Path.Combine(Data, "sub"));
-			Directory.CreateDirectory(Index);
+			// Debian's mknmz cannot write into a folder with a space: the index is made beside it
+			// and moved there, its status naming the new folder
+			string made = Path.Combine(Root, "idx");
+			Directory.CreateDirectory(made);
 			for (int i = 0; i < 10; i++)
 				File.WriteAllText(Path.Combine(Data, "a" + i + ".txt"), "apple banana note" + i + "\n");
 			File.WriteAllText(Path.Combine(Data, "sub", "p1.txt"), "applepie cherry\n");
 			File.WriteAllText(Path.Combine(Data, "sub", "p2.txt"), "pineapple cherry banana\n");
-			var p = Process.Start(new ProcessStartInfo("mknmz.bat", string.Format("--output-dir=\"{0}\" \"{1}\"", Index, Data))
+			var p = Process.Start(new ProcessStartInfo("mknmz.bat", string.Format("--output-dir=\"{0}\" \"{1}\"", made, Data))
 				{ UseShellExecute = false, RedirectStandardOutput = true });
 			p.StandardOutput.ReadToEnd();
 			p.WaitForExit();
+			Directory.Move(made, Index);
+			string status = Path.Combine(Index, "NMZ.status");
+			File.WriteAllText(status, File.ReadAllText(status).Replace(made, Index));
 		}
 
 		/// <summary>Polls the UI until the condition holds (at most 30 s).</summary>
