@@ -32,6 +32,7 @@ namespace CatchFileII
         private int viewstyle;              //終了時の表示形式記録モードフラグ(0:記録しない 1:記録する)
         private bool changed;       //データが変更されたか
         private bool typeChanged;   //ファイルタイプの設定が変更されたか
+        private bool stayOpen;      //OnOkで画面を閉じなかったか
         private string mknmzcmd;    //mknmzのオプション文字列
         private string comboText1;  //キーワード検索の自動読み込み先のインデックスフォルダ名の初期表示文字列
         private string comboText2;  //ファイル名検索の自動読み込み先のファイルリストファイルのファイル名の初期表示文字列
@@ -1580,10 +1581,9 @@ namespace CatchFileII
                         // message boxes.
                         e.Cancel = true;
                         OnOk();//起動設定画面の各設定値の正当性チェック ＆ 保存
-                        // Cancel is set only while OnOk runs and is reset afterwards, so the close
-                        // always goes ahead once OnOk returns, even when OnOk kept the dialog open
-                        // because of a validation message.
-                        e.Cancel = false;
+                        // Cancel stays true only when OnOk kept the dialog open because of a
+                        // validation message, so the user can correct the values.
+                        e.Cancel = stayOpen;
                     }
                     else
                     {
@@ -2328,8 +2328,12 @@ namespace CatchFileII
                     {
                         // The file-list dialog is filtered by the extension of the first history
                         // item; for example "a\b.LST" gives "lst". A history path with no
-                        // extension makes Substring(1) throw on an empty string.
-                        extname = Path.GetExtension(Form1.filecomboitems[(int)Form1.SearchMode.File][0]).Substring(1).ToLower();
+                        // extension falls back to "lst".
+                        extname = Path.GetExtension(Form1.filecomboitems[(int)Form1.SearchMode.File][0]).TrimStart('.').ToLower();
+                        if (extname == string.Empty)
+                        {
+                            extname = "lst";
+                        }
                     }
                     //ファイルリスト履歴がない場合は"lst"を格納
                     else
@@ -2616,6 +2620,7 @@ namespace CatchFileII
 
             //no-changeフラグを下げる
             changed = false;
+            stayOpen = stay;
 
             //起動確認画面を閉じないフラグが立っていない場合は画面を閉じて、起動画面の値を採用
             if (!stay)

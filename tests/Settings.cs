@@ -105,6 +105,19 @@ namespace CatchFileII.Tests
 				Assert.Equal(1, Form1.exportmode);
 				Assert.Contains("pdf", Form1.preferences[1].Split(','));
 				Assert.Equal(50, Form1.maxresults);
+
+				// closed with an edit that fails its check: Yes to saving shows the check and keeps the window
+				bool kept = false;
+				Func<string, Func<Form, bool>> box = button => f => f.GetType().Name == "MessageBoxForm" && f.Controls.OfType<Button>().Any(b => b.Text == button);
+				When(f => f is OptionDlg, dlg => {
+					Ui.Field<CheckBox>(dlg, "checkBox7").Checked = true;            // load a list at start, none named
+					When(box("Yes"), b => b.Controls.OfType<Button>().First(x => x.Text == "Yes").PerformClick());
+					When(box("OK"), b => b.Controls.OfType<Button>().First(x => x.Text == "OK").PerformClick());
+					dlg.Close();
+					kept = dlg.Visible;
+				});
+				Ui.Call(form, "オプションOToolStripMenuItem_Click", null, EventArgs.Empty);
+				Assert.True(kept);
 			}
 			finally
 			{
