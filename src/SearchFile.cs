@@ -347,9 +347,9 @@ namespace CatchFileII {
 							ms.Close();
 							safedir = enc.GetString(bs2);
 							safedir.Trim();
-							// Splitting on '\n' only leaves any '\r' at line ends in place. Trim
+							// Lines are split on either "\r\n" or '\n'. Trim
 							// has no effect here because its result is discarded.
-							string[] temp_strary = safedir.Split('\n');
+							string[] temp_strary = safedir.Split(new string[] { "\r\n", "\n" }, StringSplitOptions.None);
 							for (int i = 0; i < temp_strary.Length; i++) {
 								lst.Add(temp_strary[i]);
 							}
