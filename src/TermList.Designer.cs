@@ -873,6 +873,7 @@ namespace CatchFileII
 							form.Invoke(form.demoDelegate2, new object[]{FromForm.RESULT_MESSAGES, msg});
 						}
 					} catch (Exception e) {
+						cancels[i] = true;
 						if (!Form1.exitApp) {
 							form.Invoke(form.demoDelegate2, new object[]{FromForm.RESULT_MESSAGES, e.Message});
 						}
@@ -1008,8 +1009,8 @@ namespace CatchFileII
 			this.kwdlistmap[index].Values.CopyTo(values, 0);
 
 			if (this.kwdlistmap[index].ContainsKey(id)) {
-				if (values[id][(int)KwdListCol.KEYWORD].Equals(itemtext)) {
-					linelist = values[id];
+				if (values[this.kwdlistmap[index].IndexOfKey(id)][(int)KwdListCol.KEYWORD].Equals(itemtext)) {
+					linelist = values[this.kwdlistmap[index].IndexOfKey(id)];
 					flags = true;
 				}
 			}
@@ -1489,8 +1490,9 @@ namespace CatchFileII
 					kwdlistmap[index].Values.CopyTo(sk, 0);
 					for (int i = listview.Items.Count-1; i >= itemCur; i--) {
 						if (kwdlistmap[index].ContainsKey(i)) {
+							int pos = kwdlistmap[index].IndexOfKey(i);
 							kwdlistmap[index].Remove(i);
-							kwdlistmap[index].Add(i + selcnt, sk[i]);
+							kwdlistmap[index].Add(i + selcnt, sk[pos]);
 						}
 					}
 				}
