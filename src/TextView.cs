@@ -278,10 +278,11 @@ namespace CatchFileII
                     !ext.Equals("emf") && !ext.Equals("pdf") && !ext.Equals("xls") &&
                     !ext.Equals("doc") && !ext.Equals("ppt") && !ext.Equals("zip"))
                 {
-                    StreamReader sr = new StreamReader(param);
+                    StreamReader sr = null;
 
                     try
                     {
+                        sr = new StreamReader(param);
                         bool x = true;
                         while (sr.Peek() > -1)
                         {
@@ -310,7 +311,10 @@ namespace CatchFileII
                     }
                     finally
                     {
-                        sr.Close();
+                        if (sr != null)
+                        {
+                            sr.Close();
+                        }
                     }
                 }
 
@@ -370,8 +374,8 @@ namespace CatchFileII
                 e.Effect = DragDropEffects.None;
 
                 FileInfo fi = new FileInfo(param);
-                // Substring(1) assumes an extension; a file without one throws here.
-                string ext = fi.Extension.Substring(1).ToLower();
+                // A name without an extension gives an empty ext and matches no image type.
+                string ext = fi.Extension.Length > 0 ? fi.Extension.Substring(1).ToLower() : string.Empty;
 
                 if (ext.Equals("png") || ext.Equals("bmp") || ext.Equals("jpeg") || ext.Equals("jpg") || ext.Equals("gif") || ext.Equals("tif") || ext.Equals("tiff") || ext.Equals("exif") || ext.Equals("wmf") || ext.Equals("emf"))
                 {
@@ -735,7 +739,11 @@ namespace CatchFileII
             }
 
             // Only the last listed format of the old clipboard is kept, so restoring it can lose
-            // other formats; a failed read leaves idata null and this throws.
+            // other formats; a failed read leaves idata null and nothing is kept.
+            if (idata == null)
+            {
+                return null;
+            }
             String[] formats = idata.GetFormats();
             object obj = (formats.Length > 0) ? idata.GetData(formats[formats.Length - 1]) : null;
             return obj;
