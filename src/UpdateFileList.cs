@@ -489,16 +489,12 @@ namespace CatchFileII
                 }
             }
 
-            // map0 changed above, so the value snapshot is rebuilt; IndexOfKey positions must
-            // match list0 before it is indexed.
-            list0 = new List<string>[map0.Count];
-            map0.Values.CopyTo(list0, 0);
             for (int i = 0; i < prev_list.Count; i++)
             {
                 str = prev_list[i];
                 if (map0.ContainsKey(str))
                 {
-                    deletedfiles += list0[map0.IndexOfKey(str)].Count;
+                    deletedfiles += map0[str].Count;
                     map0.Remove(str); // ディレクトリ削除
                 }
             }

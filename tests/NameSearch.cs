@@ -317,7 +317,7 @@ namespace CatchFileII.Tests
 		public void UpdateSortsNewChangedAndDeletedFiles()
 		{
 			// A list made a day ago of root/data; since then changed.txt was edited, new.txt and
-			// newsub were made, gone.txt and oldsub were deleted.
+			// newsub were made, gone.txt, oldsub and oldsub2 were deleted.
 			string data = P("data");
 			Directory.CreateDirectory(Path.Combine(data, "newsub"));
 			long made = DateTime.Now.AddDays(-1).Ticks;
@@ -326,7 +326,8 @@ namespace CatchFileII.Tests
 			File.SetLastWriteTime(Path.Combine(data, "keep.txt"), DateTime.Now.AddDays(-2));
 			string lst = P("update.lst");
 			File.WriteAllLines(lst, new[] { "#rootDir#" + root, "#" + root + "#" + made, "#" + data + "#" + made,
-				"keep.txt", "changed.txt", "gone.txt", "#" + Path.Combine(data, "oldsub") + "#" + made, "o1.txt", "o2.txt", "##", "#endOfData#" });
+				"keep.txt", "changed.txt", "gone.txt", "#" + Path.Combine(data, "oldsub") + "#" + made, "o1.txt", "o2.txt",
+				"#" + Path.Combine(data, "oldsub2") + "#" + made, "o3.txt", "##", "#endOfData#" });
 			form = Ui.Open();
 			dialogs.Fill(lst, "*");
 			Menu("リスト読込LToolStripMenuItem_Click");
@@ -339,7 +340,7 @@ namespace CatchFileII.Tests
 			string log = form.richTextBox1.Text;
 			Func<string, string> count = name => System.Text.RegularExpressions.Regex.Match(log, name + @"\s*: ?(\d+)").Groups[1].Value;
 			Assert.Equal("2", count("(?:新ファイルの数|new file)"));
-			Assert.Equal("3", count("(?:削除ファイル数|deleted file)"));
+			Assert.Equal("4", count("(?:削除ファイル数|deleted file)"));
 			Assert.Equal("1", count("(?:更新ファイル数|updated file)"));
 			Assert.Contains("newsub", Children(data));
 		}
