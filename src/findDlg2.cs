@@ -296,7 +296,10 @@ namespace CatchFileII
     {
       Form1 f1 = (Form1)myForm;
       // 戻る
-      f1.webBrowser2.GoBack();
+      try {
+        f1.Invoke(new MethodInvoker(delegate { f1.webBrowser2.GoBack(); }));
+      } catch (Exception) {
+      }
       // The wait below runs only if this thread is the one that started timer3. When the timer is
       // already running, this method only calls GoBack.
       if (!f1.timer3.Enabled) {
@@ -959,7 +962,7 @@ namespace CatchFileII
         if (IsTitle && context.ToLower().Contains("</title")) {
           IsTitle = false;
         }
-        if (IsComment && context.ToLower().Contains("<!--")) {
+        if (IsComment && context.ToLower().Contains("-->")) {
           IsComment = false;
         }
       }
