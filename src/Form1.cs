@@ -150,7 +150,7 @@ namespace CatchFileII
 		bool landScape;
 		HexCodeView hexCodeView;
 		/// <summary>
-		/// Fields holding the delegate types declared in Form1.11.cs.
+		/// Fields holding the delegate types declared in Form1.Delegates.cs.
 		/// </summary>
 		public DemoDelegate demoDelegate1,demoDelegate2;
 		public ProgDelegate progDelegate;
