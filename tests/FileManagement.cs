@@ -11,7 +11,7 @@ using Xunit;
 namespace CatchFileII.Tests
 {
 	/// <summary>
-	/// Job J14 (file management) run from the menus, the label editors and real mouse drags, and
+	/// File management run from the menus, the label editors and real mouse drags, and
 	/// the rules it rests on. The test tree is that of NameSearchBase.
 	/// </summary>
 	public class FileManagement : NameSearchBase, IDisposable

@@ -151,7 +151,7 @@ namespace CatchFileII.Tests
 		}
 	}
 
-	/// <summary>J20 keyword lists and J21 correlation diagram, each as a user runs it on a small index.</summary>
+	/// <summary>Keyword lists and the correlation diagram, each as a user runs it on a small index.</summary>
 	public class Keywords : IDisposable
 	{
 		readonly string dir = Path.Combine(Path.GetTempPath(), "kw" + Guid.NewGuid().ToString("N").Substring(0, 8));

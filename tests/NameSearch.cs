@@ -185,7 +185,7 @@ namespace CatchFileII.Tests
 		}
 	}
 
-	/// <summary>Jobs J2-J8, each run from its menu item as a user runs it.</summary>
+	/// <summary>The name search jobs, each run from its menu item as a user runs it.</summary>
 	public class NameSearch : NameSearchBase
 	{
 		[Fact]

@@ -11,7 +11,7 @@ using Xunit;
 
 namespace CatchFileII.Tests
 {
-	/// <summary>J22: Page Setup, Print Preview and Print on the File, HexCode, Text, Image and keyword tabs.</summary>
+	/// <summary>Page Setup, Print Preview and Print on the File, HexCode, Text, Image and keyword tabs.</summary>
 	public class Print : IDisposable
 	{
 		readonly string dir = Path.Combine(Path.GetTempPath(), "print-" + Guid.NewGuid().ToString("N"));

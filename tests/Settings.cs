@@ -8,7 +8,7 @@ using Xunit;
 
 namespace CatchFileII.Tests
 {
-	/// <summary>J23-J25: window customising, Tool > Option, settings kept over a restart, help.</summary>
+	/// <summary>Window customising, Tool > Option, settings kept over a restart, help.</summary>
 	public class Customising
 	{
 		/// <summary>The program's user settings (the class is internal to the program).</summary>

@@ -10,7 +10,7 @@ using Xunit;
 
 namespace CatchFileII.Tests
 {
-	/// <summary>Opening files (J9) and the hex, text, image and HTML views (J10-J13), then the rules they rest on.</summary>
+	/// <summary>Opening files and the hex, text, image and HTML views, then the rules they rest on.</summary>
 	public class Viewers : IDisposable
 	{
 		readonly string dir = Path.Combine(Path.GetTempPath(), "viewers-" + Guid.NewGuid().ToString("N"));
