@@ -149,9 +149,8 @@ namespace CatchFileII
                 return;
             }
 
-            ClearDataDelegate clearDelegate = clearDataDelegate;
             // Old results are cleared on the UI thread before the folders are replaced.
-            Invoke(clearDelegate, flags);
+            Invoke(clearDataDelegate, flags);
 
             // The data folder is both the search root and the data root. The index folder becomes
             // the target.
@@ -264,13 +263,10 @@ namespace CatchFileII
                     string.Format("Data Folder : {0}\nIndex Folder: {1}\n", scr, cmp) :
                     string.Format("データフォルダ　　　　：{0}\nインデックスフォルダ：{1}\n", scr, cmp);
 
-                SelectTabDelegate selectDelegate = selectTabDelegate;
-                Invoke(selectDelegate, 4);
+                Invoke(selectTabDelegate, 4);
 
-                DemoDelegate demoDelegate2 = this.demoDelegate2;
                 Invoke(demoDelegate2, 1, "'Make NMZ Index' process started. Wait a while...");
 
-                DemoDelegate demoDelegate1 = this.demoDelegate1;
                 Invoke(demoDelegate1, 1, message);
                 
                 // mknmz option
@@ -289,8 +285,7 @@ namespace CatchFileII
                     string.Format("Make-Nmz-Index Command: {0}\nProcess starts...\n\n", arg1) :
                     string.Format("NMZインデックス作成コマンド: {0}\n処理を開始します...\n\n", arg1);
 
-                DemoDelegate demoDelegate3 = this.demoDelegate1;
-                Invoke(demoDelegate3, 2, message);
+                Invoke(demoDelegate1, 2, message);
                 // Every file in the index folder whose path contains "NMZ." is deleted before
                 // mknmz runs, so the new index does not mix with old index files. The test is on
                 // the full path, so a folder name holding "NMZ." matches every file.
@@ -302,23 +297,20 @@ namespace CatchFileII
                         System.IO.File.Delete(files[i]);
                     }
                 }
-                DemoDelegate demoDelegate4 = this.demoDelegate2;
-                Invoke(demoDelegate4, 1, "'Make NMZ Index' process started. Wait a while...");
+                Invoke(demoDelegate2, 1, "'Make NMZ Index' process started. Wait a while...");
 
                 MyProcess mkNmzProcess = new MyProcess(this);
                 mkNmzProcess.DoExecWithRedirect(command1, arg1, 3);
             }
             catch (ThreadAbortException)
             {
-                DemoDelegate demoDelegate1 = this.demoDelegate2;
-                Invoke(demoDelegate1, 1, "'Make-Nmz-Index' thread aborted.");
+                Invoke(demoDelegate2, 1, "'Make-Nmz-Index' thread aborted.");
                 // The kill state is released on the UI thread so the menus become usable again.
                 Invoke(unenableKillDelegate);
             }
             catch (Exception ex)
             {
-                DemoDelegate demoDelegate1 = this.demoDelegate2;
-                Invoke(demoDelegate1, 1, ex.Message);
+                Invoke(demoDelegate2, 1, ex.Message);
                 Invoke(unenableKillDelegate);
             }
         }
@@ -427,10 +419,9 @@ namespace CatchFileII
                     break;
             }
 
-            ShowSearchFileDlgDelegate showsearchfileDlgDelegate = showSearchFileDlgDelegate;
             // The title is chosen on the waiting thread, but the dialog itself is shown through
             // Invoke on the UI thread.
-            Invoke(showsearchfileDlgDelegate, osTitle);
+            Invoke(showSearchFileDlgDelegate, osTitle);
         }
 
         private void ShowSearchFileDlg(string title)
@@ -459,8 +450,7 @@ namespace CatchFileII
 
             treeView1.Nodes.Clear();
 
-            ClearDataDelegate cleardataindelegate = clearDataDelegate;
-            Invoke(cleardataindelegate, flags);
+            Invoke(clearDataDelegate, flags);
 
             if (searchtype == 0 || searchtype == 1)
             {
@@ -820,8 +810,7 @@ namespace CatchFileII
             }
             else
             {
-                SelectTabDelegate tabDelegate = selectTabDelegate;
-                Invoke(tabDelegate, 1);
+                Invoke(selectTabDelegate, 1);
             }
 
             TreeNode treenode = treeView1.GetItemId(targetDir);
@@ -954,13 +943,10 @@ namespace CatchFileII
             }
             hexCodeView.ResetScrollbarValue();
             Invoke(unenableKillDelegate);
-            SelectTabDelegate tabDelegate = selectTabDelegate;
-            Invoke(tabDelegate, 2);
+            Invoke(selectTabDelegate, 2);
 
-            SetMenuSaveDelegate menuSaveDelegate = setMenuSaveDelegate;
-            Invoke(menuSaveDelegate, tabPage2);
+            Invoke(setMenuSaveDelegate, tabPage2);
 
-            SetToolbarDelegate setToolbarDelegate = this.setToolbarDelegate;
             Invoke(setToolbarDelegate, tabPage2);
         }
 

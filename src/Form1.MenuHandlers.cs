@@ -1303,11 +1303,10 @@ namespace CatchFileII
                     break;
 
                 case 3:
-                    ProgDelegate pDlgt = progDelegate;
                     object[] param = new object[] { 1 };
                     // Invoke runs the progress delegate on the UI thread and waits for it to
                     // finish, passing 1 as its single argument.
-                    this.Invoke(pDlgt, param);
+                    this.Invoke(progDelegate, param);
                     break;
             }
         }
