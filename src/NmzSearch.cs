@@ -177,11 +177,7 @@ namespace CatchFileII {
             List<string> term = new List<string>();
             string folder = f1.GetFolderWithSep(Form1.targetDir);
             string filename = folder + "NMZ.w";
-            if(!File.Exists(filename)) {
-                string message = (Form1.org_lang == 1) ?
-                    "No keywords file (NMZ.w) exists" :
-                    "キーワードファイル(NMZ.w)が見当たりません。";
-                MessageBox.Show(message, (Form1.org_lang == 1) ? "Error" : "エラー", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            if(!WordListExists(filename)) {
                 hitnum = -1;
                 return;
             }
@@ -377,6 +373,16 @@ namespace CatchFileII {
             }
         }
 
+        // Tells the user when the index has no NMZ.w, the word list that both readers of the index need
+        private static bool WordListExists(string filename) {
+            if(File.Exists(filename)) return true;
+            string message = (Form1.org_lang == 1) ?
+                "No keywords file (NMZ.w) exists" :
+                "キーワードファイル(NMZ.w)が見当たりません。";
+            MessageBox.Show(message, (Form1.org_lang == 1) ? "Error" : "エラー", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            return false;
+        }
+
         //-----------------------------------------------
         // 【機能】Sortedlistオブジェクトを利用したキーワード抽出改良版
         //-----------------------------------------------
@@ -386,12 +392,7 @@ namespace CatchFileII {
             // check whether 'NMZ.w' exists or not
             string folder = f1.GetFolderWithSep(Form1.targetDir);
             string filename = folder + "NMZ.w";
-            if(!File.Exists(filename)) {
-                string message = (Form1.org_lang == 1) ?
-                    "No keywords file (NMZ.w) exists" :
-                    "キーワードファイル(NMZ.w)が見当たりません。";
-                MessageBox.Show(message, (Form1.org_lang == 1) ? "Error" : "エラー", MessageBoxButtons.OK, MessageBoxIcon.Error);
-
+            if(!WordListExists(filename)) {
                 f1.Invoke(f1.unenableKillDelegate);
                 f1.Invoke(f1.endNmzSearchDelegate);
                 return;
