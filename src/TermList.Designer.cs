@@ -1009,8 +1009,8 @@ namespace CatchFileII
 			this.kwdlistmap[index].Values.CopyTo(values, 0);
 
 			if (this.kwdlistmap[index].ContainsKey(id)) {
-				if (values[this.kwdlistmap[index].IndexOfKey(id)][(int)KwdListCol.KEYWORD].Equals(itemtext)) {
-					linelist = values[this.kwdlistmap[index].IndexOfKey(id)];
+				if (this.kwdlistmap[index][id][(int)KwdListCol.KEYWORD].Equals(itemtext)) {
+					linelist = this.kwdlistmap[index][id];
 					flags = true;
 				}
 			}
@@ -1478,21 +1478,17 @@ namespace CatchFileII
 			}
 			int selcnt = (flags == (int)PasteLineMode.IF_UNDO) ? 1 : delkwdlist[index].Count;
 
-			List<string>[] sk;
-
 			if (!m_modify) {
 				// New
 				if (kwdlistmap[index].Count == index) {
 					listview.Items.Clear();
 				}
 				else { // Addition or Restore to existing Register
-					sk = new List<string>[kwdlistmap[index].Count];
-					kwdlistmap[index].Values.CopyTo(sk, 0);
 					for (int i = listview.Items.Count-1; i >= itemCur; i--) {
 						if (kwdlistmap[index].ContainsKey(i)) {
-							int pos = kwdlistmap[index].IndexOfKey(i);
+							List<string> line = kwdlistmap[index][i];
 							kwdlistmap[index].Remove(i);
-							kwdlistmap[index].Add(i + selcnt, sk[pos]);
+							kwdlistmap[index].Add(i + selcnt, line);
 						}
 					}
 				}
