@@ -1392,9 +1392,8 @@ namespace CatchFileII
                     dstTn.Collapse();
                   }
 
-                  // The index and the values are both read from the current file list.
-                  int index = form.sortedFileList.IndexOfKey( Form1.filemode, dstpath );
-                  List<string> list = form.sortedFileList.GetValues( Form1.filemode )[index];
+                  // Read from the current file list, which may have gained keys since the drop began.
+                  List<string> list = form.sortedFileList.Get( Form1.filemode )[dstpath];
                   bool viewUpdate = false;
                   string tgtdir = Form1.currentDir;
                   if( tgtdir.Equals( dstpath ) || tgtdir.Contains( form.GetFolderWithSep( dstpath ) ) ){
