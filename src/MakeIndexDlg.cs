@@ -284,7 +284,8 @@ namespace CatchFileII
             comboText2 = length > 1 ? comboBox2_choices[1] : comboBox2_choices[0];
             
             /* set mkselall value */
-            if (Array.IndexOf(Form1.preferences[7].Split(' '), "--all") >= 0 || Array.IndexOf(Form1.preferences[7].Split(' '), "-a") >= 0)
+            string[] options = Form1.preferences[7].Split(' ');
+            if (Array.IndexOf(options, "--all") >= 0 || Array.IndexOf(options, "-a") >= 0)
                 selectall = true;
             else
                 selectall = false;
