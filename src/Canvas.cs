@@ -812,18 +812,16 @@ namespace CatchFileII
 			Bitmap image = GetSpecifiedImage(1);	// 保存する画像
 			if(image == null) return;
 
-			// File watching is stopped so the watcher does not react to the app's own write. It is
-			// restarted after the save, though the early returns between here and there do not
-			// restart it.
-			form1.Invoke(form1.stopWatcherDelegate);	// ファイル監視を止める
-
 			if(index == 0) {
 				string capStr = (Form1.org_lang == 1) ? "Overwrite" : "上書き保存";
 				message = (Form1.org_lang == 1) ? "Overwrite on " + lastFile + "?\n" :
 											lastFile + " に上書き保存しますか？\n";
 				DialogResult result = MessageBox.Show(message, capStr,
 							MessageBoxButtons.YesNo, MessageBoxIcon.Question);
-				if(result != DialogResult.Yes) return;
+				if(result != DialogResult.Yes) {
+					image.Dispose();
+					return;
+				}
 			}
 			else if(index == 1) {	// 名前を付けて保存
 				string folder = form1.GetFolderWithSep(Form1.targetDir);
@@ -831,9 +829,15 @@ namespace CatchFileII
 				Form1.currentdirpath = lastFile;
 				string str = (Form1.org_lang == 1) ? "Export Image" : "画像の保存";
 				lastFile = form1.ExportViewData(1, lastFile, str);
-				if(lastFile == string.Empty) return;	// ファイル保存を中断
+				if(lastFile == string.Empty) {	// ファイル保存を中断
+					image.Dispose();
+					return;
+				}
 			}
 
+			// File watching is stopped so the watcher does not react to the app's own write. It is
+			// restarted after the save.
+			form1.Invoke(form1.stopWatcherDelegate);	// ファイル監視を止める
 			try
 			{
 				FileInfo fi = new FileInfo(lastFile);
@@ -917,13 +921,14 @@ namespace CatchFileII
 				            MessageBoxButtons.OK, MessageBoxIcon.Warning);
 			}
 			else {
+				Image image = Clipboard.GetImage();
+				// Pasted images larger than ten million pixels are ignored, and the current image
+				// stays.
+				if(image.Width * image.Height > 10000000) return;
 				ClearImage();
-				m_image = Clipboard.GetImage();
+				m_image = image;
 				m_width = m_image.Width;
 				m_height = m_image.Height;
-				// Pasted images larger than ten million pixels are ignored after the current image
-				// was already cleared.
-				if(m_width * m_height > 10000000) return;
 				x_imagescale = y_imagescale = 1;
 				m_dragEndPos = GetScpos();
 				if(!delall) {
@@ -2178,6 +2183,7 @@ namespace CatchFileII
 			catch(Exception e)
 			{
 				form1.Invoke(form1.demoDelegate2, new Object[]{1, e.Message});
+				return;
 			}
 			finally
 			{
@@ -2320,6 +2326,7 @@ namespace CatchFileII
 		/// <param name="flags">0:右, 1:左, 2:上, 3:下</param>
 		private void OnKeyDown(int flags)
 		{
+			if(m_draggedShape == null || !displayList.Contains(m_draggedShape)) return;	// 選択中の項目がない
 			// A network item already at zero or below on either axis does not move by key in any
 			// direction, not even back toward positive.
 			if(m_itemnum < networknum) {				// ネットワーク項目は負の座標に移動させない
@@ -2861,14 +2868,14 @@ namespace CatchFileII
 							m_keynum[i]--;
 							if(m_keynum[i] == 0) {
 								keycount--;
-								if(i >= n-1) break;
-								m_keynum[i] = m_keynum[i+1];
 								break;
 							}
 						}
 					}
 					k = h;
 				}
+				// 項目数が0になったキーワードを詰める
+				m_keynum = Array.FindAll(m_keynum, c => c > 0);
 			}
 			GetRelateNum();
 			float[] rltval = new float[relatenum];

@@ -338,9 +338,8 @@ namespace CatchFileII
             if (this.Items.Count > 0)
             {
                 ListViewHitTestInfo info = this.HitTest(e.Location);
-                // HitTest returns a null Item when the click is not on a row, so this line assumes
-                // the double click landed on an item.
-                string str = info.Item.Text;
+                // HitTest returns a null Item when the click is not on a row, and nothing opens.
+                string str = (info.Item != null) ? info.Item.Text : string.Empty;
                 if (str != string.Empty)
                 {
                     string this_dir = Form1.currentDir;
@@ -886,13 +885,14 @@ namespace CatchFileII
             {
                 try
                 {
-                    // Directory.Move also renames files. On an IOException the method returns
-                    // early and the watcher is not restarted here.
+                    // Directory.Move also renames files. On a failure the method returns early
+                    // after restarting the watcher.
                     Directory.Move(oldpath, newpath);
                 }
-                catch (IOException e)
+                catch (Exception e)
                 {
                     form.Invoke(form.demoDelegate2, 1, e.Message);
+                    form.Invoke(form.startWatcherDelegate, Form1.currentDir);
                     return;
                 }
             }
@@ -1114,9 +1114,6 @@ namespace CatchFileII
                     }
                 }
             }
-            // Date values are read once, before the loop. The date-list index j is used against
-            // this snapshot.
-            long[] datelist = form.sortedFileList.GetDateValues();
             for (int i = 0; i < oldD.Count; i++)
             {
                 // Keys are moved in a second pass because changing sortedFileList during the scan
@@ -1134,7 +1131,7 @@ namespace CatchFileII
                 if (form.sortedFileList.GetDateList().ContainsKey(oldD[i]))
                 {
                     int j = form.sortedFileList.GetDateList().IndexOfKey(oldD[i]);
-                    long l = datelist[j];
+                    long l = form.sortedFileList.GetDateValues()[j];
                     form.sortedFileList.RemoveDateItemAt(j);
                     if (form.sortedFileList.GetDateList().ContainsKey(newD[i]))
                         form.sortedFileList.RemoveDateItem(newD[i]);
@@ -2324,8 +2321,6 @@ namespace CatchFileII
             Form1 form = (Form1)this.myForm;
             if (form.timer3.Enabled)
                 form.timer3.Enabled = false;
-            string[] keys = form.sortedFileList.GetKeys(0);
-            List<string>[] lsary = form.sortedFileList.GetValues(0);
             List<string> filelist = new List<string>();
             bool b = false;
             for (int i = 0; i < Form1.draglist.Count; i++)
@@ -2337,6 +2332,8 @@ namespace CatchFileII
                     {
                         b = true;
                         form.treeView1.RemoveTreeItem(drag);
+                        string[] keys = form.sortedFileList.GetKeys(0);
+                        List<string>[] lsary = form.sortedFileList.GetValues(0);
                         int j = form.sortedFileList.IndexOfKey(0, drag);
                         // Removes the folder and every key under it, and subtracts their file
                         // counts from the total.
@@ -2692,9 +2689,9 @@ namespace CatchFileII
         /// </summary>
         private void ReportView(int id, int imageindex, List<string> list)
         {
-            // Truncates timemode/3, so timemode 1 and 2 give 0 and no column is left out here.
-            // Example: timemode 4 gives 1.
-            int i = (int)(Form1.timemode / 3.0);
+            // Rounds timemode/3 up, as InitReportViewCols does, so only timemode 0 leaves no
+            // column out. Example: timemode 2 gives 1.
+            int i = (int)Math.Ceiling(Form1.timemode / 3.0);
             List<string> tmplist = new List<string>();
             
             for (int j = 0; j < 6; j++)
@@ -3041,9 +3038,6 @@ namespace CatchFileII
             Form1 form = (Form1)this.myForm;
             List<string> tmplist = new List<string>();
 
-            List<string>[] lsary = new List<string>[this.listmap.Count];
-            this.listmap.Values.CopyTo(lsary, 0);
-
             int m = 0;
             for (int i = 0; i < currentitems.Count; i++)
             {
@@ -3055,15 +3049,13 @@ namespace CatchFileII
                 string m_file = currentitems[i];
                 if (this.listmap.ContainsKey(m_file))
                 {
-                    tmplist = lsary[this.listmap.IndexOfKey(m_file)];
+                    tmplist = this.listmap[m_file];
                     tmplist = this.MakeIcons(m_file, tmplist);
                     this.listmap.Remove(m_file);
                 }
                 else
                 {
-                    // This clears the list object that the previous iteration just stored in
-                    // listmap, because tmplist was reused.
-                    tmplist.Clear();
+                    tmplist = new List<string>();
                     tmplist.Add(m_file);
                     for (int j = 0; j < 5; j++)
                         tmplist.Add("");
@@ -3144,6 +3136,7 @@ namespace CatchFileII
                                 g.InterpolationMode = InterpolationMode.HighQualityBicubic;
                                 g.DrawImage(img, (normalsize-ratX)/2.0f, (normalsize-ratY)/2.0f, ratX, ratY);
                                 g.Dispose();
+                                img.Dispose();
                                 this.imageList[1].Images.Add(m_file, (Image)bmp);
                                 int n = this.imageList[1].Images.IndexOfKey(m_file);
                                 large = n.ToString();
@@ -3187,7 +3180,7 @@ namespace CatchFileII
         
         /// <summary>
         /// Sorts the list by a column. Clicking the same column twice flips the order. flag false
-        /// means colorg counts all six columns and is shifted back over a hidden time column.
+        /// means colorg counts all six columns and is shifted back over the hidden time columns.
         /// </summary>
         public void SortFileList(int colorg, bool flag)
         {
@@ -3198,10 +3191,12 @@ namespace CatchFileII
             int e = colorg;
             if (!flag)
             {
-                if (Form1.timemode == 2)
+                if (Form1.timemode == 2 || Form1.timemode == 4)
                     e = (colorg < 4) ? colorg : colorg - 1;
-                else if (Form1.timemode >= 3)
+                else if (Form1.timemode == 3 || Form1.timemode == 5)
                     e = (colorg < 3) ? colorg : colorg - 1;
+                else if (Form1.timemode == 6)
+                    e = (colorg < 3) ? colorg : colorg - 2;
             }
             // Converts the logical column into its display position, which is tracked as
             // sortColumn.
@@ -4086,7 +4081,7 @@ namespace CatchFileII
             string[] loopkeys = form.sortedFileList.GetKeys(0);
             List<string>[] loopvalues = form.sortedFileList.GetValues(0);
             m = form.sortedFileList.IndexOfKey(0, this_dir);
-            for (i = m; i < loopkeys.Length; i++)
+            for (i = m; m >= 0 && i < loopkeys.Length; i++)
             {
                 if (!loopkeys[ i ].Equals(this_dir) && !loopkeys[ i ].Contains(this_dir))
                     break;
@@ -4219,7 +4214,7 @@ namespace CatchFileII
                         else if (j == 2)
                             s.Add(string.Format("{0}", str));
                     }
-                    if (j > 2)
+                    if (j > 2 && j < 6)
                     {
                         long l = long.Parse(str);
                         if (l != 0)

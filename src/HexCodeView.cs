@@ -307,10 +307,13 @@ namespace CatchFileII
             {
                 e.Handled = true;
                 // Enter moves one cell right, wrapping to column 0 of the next row after the last
-                // column.
-                srow = scol < myForm.dataGridView1.ColumnCount - 1 ? srow : srow + 1;
-                scol = scol + 1;
-                scol = (scol + myForm.dataGridView1.ColumnCount) % myForm.dataGridView1.ColumnCount;
+                // column. The last cell of the last row stays where it is.
+                if (scol < myForm.dataGridView1.ColumnCount - 1 || srow < myForm.dataGridView1.RowCount - 1)
+                {
+                    srow = scol < myForm.dataGridView1.ColumnCount - 1 ? srow : srow + 1;
+                    scol = scol + 1;
+                    scol = (scol + myForm.dataGridView1.ColumnCount) % myForm.dataGridView1.ColumnCount;
+                }
             }
             else if (e.KeyCode.Equals(Keys.Insert))
             {
@@ -757,8 +760,12 @@ namespace CatchFileII
             }
             e.Handled = true;
             charPos = myForm.richTextBox2.SelectionStart;
-            // Convert.ToByte throws for characters above 0xFF. Only single-byte key input can be
-            // inserted this way.
+            // Only single-byte key input can be inserted this way; characters above 0xFF are
+            // refused.
+            if (e.KeyChar > 0xFF)
+            {
+                return;
+            }
             byte[] buffer = {Convert.ToByte(e.KeyChar) };
             if (myForm.dataGridView1.RowCount > 0)
             {
@@ -794,6 +801,8 @@ namespace CatchFileII
             {
                 return;
             }
+            // Cleared first: rebuilding the text column below raises TextChanged again.
+            this.inputText = false;
             string cutBefSel;
             int rowCount;
             int beginLine;
@@ -801,8 +810,8 @@ namespace CatchFileII
             {
                 rowCount = myForm.dataGridView1.RowCount;
                 // When the caret sits at column 0, the composed text ended up on the previous
-                // line, so that line is used.
-                beginLine = startCol == 0 ? startRow - 1 : startRow;
+                // line, so that line is used; the first row has none before it.
+                beginLine = startCol == 0 && startRow > 0 ? startRow - 1 : startRow;
                 cutBefSel = myForm.richTextBox2.Lines[beginLine];
                 // In overwrite mode, the character at the caret is removed from the line before
                 // re-encoding, so the new input replaces it.
@@ -865,7 +874,6 @@ namespace CatchFileII
                 charPos ++;
                 myForm.richTextBox2.SelectionStart = charPos;
             }
-            this.inputText = false;
             myForm.SetToolbarItems(myForm.tabPage2);
             myForm.SetMenuEditItems(myForm.tabPage2);
         }
@@ -1194,8 +1202,8 @@ namespace CatchFileII
                         myForm.dataGridView1[j, i].Value = strCode.ToString();  
                     }
                 }
-                // To fit loop count
-                if (pos > buffer.Length - 1)
+                // Stops after the data once the rows kept for endRow are filled
+                if (pos > buffer.Length - 1 && i >= endRow)
                 {
                     break;
                 }
@@ -1391,9 +1399,8 @@ namespace CatchFileII
                             bool isFirstChar = true;
                             for (int d = 0; d < bufTmp.Length;d ++)
                             {
-                                // buffer[c + d] can run past the end of the buffer if no match is
-                                // found before the last bytes; the bounds depend on bufTmp.Length.
-                                if (!bufTmp[d].Equals(buffer[c + d]))
+                                // Past the end of the buffer the character does not match.
+                                if (c + d >= buffer.Length || !bufTmp[d].Equals(buffer[c + d]))
                                 {
                                     isFirstChar = false;
                                     break;

@@ -178,16 +178,16 @@ namespace CatchFileII
         public void KillProcess()
         {
             Form1 form = (Form1)myForm;
-            // GetProcessById throws ArgumentException when no process has the id, and that happens
-            // before the try block below.
-            Process p = Process.GetProcessById(taskid);
-
-            // A process that has already ended is left as is, with no message and no progress
-            // reset.
-            if (p.HasExited) return;
-            
             try
             {
+                // GetProcessById throws ArgumentException when no process has the id; its message
+                // is shown.
+                Process p = Process.GetProcessById(taskid);
+
+                // A process that has already ended is left as is, with no message and no progress
+                // reset.
+                if (p.HasExited) return;
+
                 p.Refresh();
                 p.Kill();
                 // Waits for the kill to finish before reporting, so the "aborted" message follows

@@ -1959,18 +1959,20 @@ namespace CatchFileII
         MyProcess at = new MyProcess( form );
         at.DoExecWithRedirect( pdfparam[0], argument, 0 );
 
-        // Waits until the output file appears; if the converter never writes it, this loop never
-        // ends.
-        while( true ){
+        // Waits up to three seconds for the output file; if the converter does not write it,
+        // nothing is shown.
+        for( int w = 0; w < 10; w++ ){
           if( File.Exists( outputHtml ) ){
             break;
           }
           Thread.Sleep(300);
         }
 
-        form.webBrowser2.ClearPage();
-        form.Invoke( form.selectTabDelegate, new object[]{ 3 } );
-        form.webBrowser2.LoadPage( outputHtml );
+        if( File.Exists( outputHtml ) ){
+          form.webBrowser2.ClearPage();
+          form.Invoke( form.selectTabDelegate, new object[]{ 3 } );
+          form.webBrowser2.LoadPage( outputHtml );
+        }
       }
       form.Invoke( form.demoDelegate2, new object[]{ 1, string.Format( "{0} selected", parent ) } );
     }

@@ -350,6 +350,41 @@ namespace CatchFileII.Tests
 			Assert.Equal(new[] { "c.txt", "deep" }, Disk("sub1"));
 			Assert.Equal(new[] { "c.txt", "deep" }, Sorted());
 			Assert.Contains("/sub1=c.txt;", Map(0));
+			// a file deleted outside an unwatched folder: its rename fails, and the watching goes on
+			DoubleClick(P("sub2"));
+			DoubleClick(P("sub1"));
+			Click(P("sub2", "e.dat"));
+			Menu("名前変更MToolStripMenuItem_Click", false);
+			File.Delete(P("sub2", "e.dat"));
+			Edit(form.treeView1, "f.dat");
+			Assert.False(File.Exists(P("sub2", "f.dat")));
+			File.WriteAllText(P("sub1", "x.txt"), "x");
+			Until(() => Listed().Contains("x.txt"), 5000);
+			Assert.Contains("x.txt", Listed());
+		}
+
+		[Fact]
+		public void FoldersDraggedOutOfTheWindowLeaveTheIndex()
+		{
+			// a filtered list exists
+			OpenFolder("*.txt");
+			// both folders moved away by the drop target, as FileList's drag start records them
+			string away = P("..", Path.GetFileName(root) + "-away");
+			Directory.CreateDirectory(away);
+			try
+			{
+				Form1.dragsrc = 2;
+				Form1.dragsrcDir = root;
+				Form1.draglist = new List<string> { P("sub1"), P("sub2") };
+				Directory.Move(P("sub1"), Path.Combine(away, "sub1"));
+				Directory.Move(P("sub2"), Path.Combine(away, "sub2"));
+				form.listView1.DragOut();
+				Assert.Equal("=a.txt,b.log", Map(0));
+			}
+			finally
+			{
+				Directory.Delete(away, true);
+			}
 		}
 
 		// ---- rules

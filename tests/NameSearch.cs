@@ -380,6 +380,10 @@ namespace CatchFileII.Tests
 			DoubleClick(P("sub1"));
 			Assert.Equal(P("sub1"), Form1.currentDir);
 			Assert.Equal(new[] { "c.txt", "deep" }, Listed().OrderBy(x => x));
+			// a double click below the rows opens nothing
+			var lv = form.listView1;
+			Ui.Call(lv, "listView1_MouseDoubleClick", lv, new MouseEventArgs(MouseButtons.Left, 2, 5, lv.ClientSize.Height - 5, 0));
+			Assert.Equal(P("sub1"), Form1.currentDir);
 			form.listView1.LoadFile(1, Form1.currentDir, "deep");
 			Assert.Equal(new[] { "d.txt" }, Listed());
 			// a file made outside an unwatched folder shows when the folder is shown again
@@ -403,6 +407,31 @@ namespace CatchFileII.Tests
 			Assert.Equal(root, form.treeView1.GetRootNode().Name);
 			DoubleClick(P("sub2"));
 			Assert.Equal(new[] { "e.dat" }, Listed());
+		}
+
+		[Fact]
+		public void HiddenTimeColumnsLeaveTheShownOnesInPlace()
+		{
+			Directory.CreateDirectory(P("t"));
+			File.WriteAllText(P("t", "x.aaa"), "x");
+			File.WriteAllText(P("t", "y.zzz"), "y");
+			File.SetLastWriteTime(P("t", "x.aaa"), new DateTime(2005, 5, 5));
+			File.SetLastWriteTime(P("t", "y.zzz"), new DateTime(2001, 1, 1));
+			File.SetLastAccessTime(P("t", "y.zzz"), new DateTime(2002, 2, 2));
+			OpenFolder("*");
+			// Tool > Option with Created unchecked: Modified and Accessed stay under their headers
+			Form1.timemode = 2;
+			form.listView1.InitReportViewCols();
+			DoubleClick(P("t"));
+			var y = form.listView1.Items.Cast<ListViewItem>().First(x => x.Text == "y.zzz");
+			Assert.StartsWith("2001/01/01", y.SubItems[3].Text);
+			Assert.StartsWith("2002/02/02", y.SubItems[4].Text);
+			// with Modified alone, View > Sort > Modified sorts by it
+			Form1.timemode = 4;
+			form.listView1.InitReportViewCols();
+			DoubleClick(P("t"));
+			Menu("更新日時MToolStripMenuItem_Click", false);
+			Assert.Equal(new[] { "y.zzz", "x.aaa" }, Listed());
 		}
 
 		[Fact]

@@ -138,6 +138,11 @@ namespace CatchFileII.Tests
 			Directory.CreateDirectory(P("aaa"));
 			Until(() => form.sortedFileList.ContainsKey(0, P("aaa")), 5000);
 			Assert.False(form.sortedFileList.GetDateList().ContainsKey(P("aaa")));
+			// a folder renamed, as the tree's editor does: it and its subfolder keep their dates
+			form.listView1.RenameFile(false, 1, root, "sub1", "zz");
+			dates = form.sortedFileList.GetDateList();
+			Assert.Equal(1, dates[P("zz")]);
+			Assert.Equal(2, dates[P("zz", "deep")]);
 			string lst = root + ".lst";
 			try
 			{
@@ -145,8 +150,8 @@ namespace CatchFileII.Tests
 				Menu("リスト保存SToolStripMenuItem_Click", false);
 				Until(() => !Form1.newThread[0].IsAlive);
 				var headers = File.ReadAllLines(lst).Where(x => x.StartsWith("#" + P())).ToArray();
-				Assert.Contains("#" + P("sub1") + "#1", headers);
-				Assert.Contains("#" + P("sub1", "deep") + "#2", headers);
+				Assert.Contains("#" + P("zz") + "#1", headers);
+				Assert.Contains("#" + P("zz", "deep") + "#2", headers);
 				Assert.Contains("#" + P("sub2") + "#3", headers);
 			}
 			finally

@@ -133,6 +133,11 @@ namespace CatchFileII.Tests
 			Menu("画像拡大IToolStripMenuItem_Click");
 			Menu("上書保存SToolStripMenuItem_Click");
 			using (var saved = new Bitmap(path)) Assert.Equal(new Size(48, 36), saved.Size);
+			// overwrite answered No: the file watching goes on
+			form.StartWatcher(dir);
+			onDialog = dlg => Click(dlg, "No");
+			Menu("上書保存SToolStripMenuItem_Click");
+			Assert.NotNull(Ui.Field<FileSystemWatcher>(form, "watcher"));
 		}
 
 		[Fact]
@@ -177,9 +182,15 @@ namespace CatchFileII.Tests
 			// the converter is looked for in the program's folder (the build copies stubs/pdftotext.exe there)
 			Form1.workDir = AppDomain.CurrentDomain.BaseDirectory;
 			string html = Path.Combine(dir, "Dummy0.html");
-			// the program waits for the converter's page without end: one that never comes fails here
+			// a file the converter cannot read: no page, and the program goes on (the timer ends a wait
+			// without end)
+			Make("bad.pdf", "no pdf");
+			var watch = Stopwatch.StartNew();
 			using (new System.Threading.Timer(_ => { if (!File.Exists(html)) File.WriteAllText(html, ""); }, null, 20000, Timeout.Infinite))
-				form.listView1.LoadFile(1, dir, "g.pdf");
+				form.listView1.LoadFile(1, dir, "bad.pdf");
+			Assert.InRange(watch.Elapsed.TotalSeconds, 0, 10);
+			Assert.NotSame(form.tabPage3, tabs.SelectedTab);
+			form.listView1.LoadFile(1, dir, "g.pdf");
 			Assert.Contains("PDF words", File.ReadAllText(html));
 			Assert.Equal(html, form.webCombobox0.Text);
 			Assert.Same(form.tabPage3, tabs.SelectedTab);
@@ -254,6 +265,9 @@ namespace CatchFileII.Tests
 			var hex = Ui.Field<HexCodeView>(form, "hexCodeView");
 			Ui.Call(hex, "richTextBox2_KeyPress", form.richTextBox2, new KeyPressEventArgs('Z'));
 			Assert.Equal("aAZcdefghijklmno", HexLines[0]);
+			// a character above 0xFF typed without the IME is not taken
+			Ui.Call(hex, "richTextBox2_KeyPress", form.richTextBox2, new KeyPressEventArgs('あ'));
+			Assert.Equal("aAZcdefghijklmno", HexLines[0]);
 			// a double-clicked cell: Mono begins the edit before CellMouseDown; Enter commits the
 			// first two digits typed, inserted before the cell
 			grid.CurrentCell = grid[0, 0];
@@ -271,6 +285,38 @@ namespace CatchFileII.Tests
 			grid[0, 0].Value = "5AB";
 			Menu("上書保存SToolStripMenuItem_Click");
 			Assert.Equal("BaAZcdefghijklmnopq", File.ReadAllText(path));
+		}
+
+		[Fact]
+		public void HexEditsAtTheEdgesOfTheData()
+		{
+			Drop(Make("d.bin", "0123456789abcdefghijklmnopqrstuvwxyzABCD"));
+			Form1.editHex = 1;
+			form.dataGridView1.ReadOnly = form.richTextBox2.ReadOnly = false;
+			var grid = form.dataGridView1;
+			var hex = Ui.Field<HexCodeView>(form, "hexCodeView");
+			Func<object[]> cells = () => grid.Rows.Cast<DataGridViewRow>().SelectMany(r => r.Cells.Cast<DataGridViewCell>()).Select(c => c.Value).ToArray();
+			// a selection from the second row to the end deleted: every cell left holds a value or none
+			form.richTextBox2.Select(17, 25);
+			// Mono tells of the selection's start only
+			Ui.Call(hex, "richTextBox2_SelectionChanged", form.richTextBox2, EventArgs.Empty);
+			form.OnDelete();
+			Assert.Equal(new[] { "0123456789abcdef" }, HexLines.Where(x => x.Length > 0));
+			Assert.DoesNotContain(null, cells());
+			// Enter on the last cell of the last row stays there
+			HexCodeView.startRow = grid.RowCount - 1;
+			HexCodeView.startCol = 15;
+			Ui.Call(hex, "dataGridView1_KeyDown", grid, new KeyEventArgs(Keys.Enter));
+			// IME text composed before the first byte
+			form.richTextBox2.Select(0, 0);
+			Ui.Call(hex, "richTextBox2_SelectionChanged", form.richTextBox2, EventArgs.Empty);
+			Ui.Call(hex, "richTextBox2_KeyDown", form.richTextBox2, new KeyEventArgs(Keys.ProcessKey));
+			form.richTextBox2.SelectedText = "あ";
+			Assert.StartsWith("あ0123", HexLines[0]);
+			// UTF-8 whose first character is cut and whose last begins a character
+			Drop(Make("u.txt", new byte[] { 0xBF, 0x61, 0x62, 0xEF }));
+			Menu("UNICODEToolStripMenuItem_Click");
+			Assert.Equal(new object[] { "BF", "61", "62", "EF" }, cells().Take(4));
 		}
 
 		[Fact]
