@@ -1131,7 +1131,7 @@ namespace CatchFileII
                 if (form.sortedFileList.GetDateList().ContainsKey(oldD[i]))
                 {
                     int j = form.sortedFileList.GetDateList().IndexOfKey(oldD[i]);
-                    long l = form.sortedFileList.GetDateValues()[j];
+                    long l = form.sortedFileList.GetDateList()[oldD[i]];
                     form.sortedFileList.RemoveDateItemAt(j);
                     if (form.sortedFileList.GetDateList().ContainsKey(newD[i]))
                         form.sortedFileList.RemoveDateItem(newD[i]);
@@ -3191,12 +3191,11 @@ namespace CatchFileII
             int e = colorg;
             if (!flag)
             {
-                if (Form1.timemode == 2 || Form1.timemode == 4)
-                    e = (colorg < 4) ? colorg : colorg - 1;
-                else if (Form1.timemode == 3 || Form1.timemode == 5)
-                    e = (colorg < 3) ? colorg : colorg - 1;
-                else if (Form1.timemode == 6)
-                    e = (colorg < 3) ? colorg : colorg - 2;
+                // Each hidden time column (unexistColNum, from InitReportViewCols) before colorg
+                // moves it one display column left.
+                foreach (char c in this.unexistColNum)
+                    if (c - '0' < colorg)
+                        e--;
             }
             // Converts the logical column into its display position, which is tracked as
             // sortColumn.
